@@ -1,0 +1,83 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Pulses every child GUITexture in size and alpha while level 0 is shown, then stops for good.
+/// </summary>
+[System.SerializableAttribute()]
+public class FlashHintClass : MonoBehaviour
+{
+    /// <summary>
+    /// Animation clock; a negative value means the pulse has finished and Update does nothing.
+    /// </summary>
+    private float _time;
+    /// <summary>
+    /// Original insets, one per child that has a GUITexture, in child order; Update reads them by
+    /// the same count, so children must not change after Start.
+    /// </summary>
+    private Rect[] _pi;
+
+    public virtual void Start()
+    {
+        var insets = new UnityScript.Lang.Array();
+        Transform child;
+        GUITexture texture;
+        var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
+        while (enumerator.MoveNext())
+        {
+            var current = enumerator.Current;
+            if (!(current is Transform))
+                current = RuntimeServices.Coerce(current, typeof(Transform));
+            child = ((Transform)(current));
+            texture = ((GUITexture)(child.GetComponent(typeof(GUITexture))));
+            UnityScript.Lang.UnityRuntimeServices.Update(enumerator, child);
+            if (texture)
+                insets.Add(texture.pixelInset);
+        }
+        _pi = ((Rect[])(insets.ToBuiltin(typeof(Rect))));
+    } 
+
+    public virtual void Update()
+    {
+        // Runs only on level 0 and never again once _time has gone negative.
+        if ((_time < 0) || (AllLevelsClass.GetLevelNumber() != 0))
+            return;
+        // Three cosine cycles per second, so reaching 5 takes about 1.67 s and gives five pulses.
+        _time += Time.deltaTime * 3;
+        // The last frame still draws with -1: cos(-2π)=1, so the children end at full size and
+        // alpha 0.5.
+        if (!(_time <= 5.0f))
+            _time = -1.0f;
+        // Pulse runs from 0 to 1 and equals 1 whenever _time is a whole number.
+        var pulse = ((Mathf.Cos(6.2831855f * _time) + 1.0f) * 0.5f);
+        int index = 0;
+        Transform child;
+        GUITexture texture;
+        float scale;
+        var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
+        while (enumerator.MoveNext())
+        {
+            var current = enumerator.Current;
+            if (!(current is Transform))
+                current = RuntimeServices.Coerce(current, typeof(Transform));
+            child = ((Transform)(current));
+            texture = ((GUITexture)(child.GetComponent(typeof(GUITexture))));
+            UnityScript.Lang.UnityRuntimeServices.Update(enumerator, child);
+            if (texture)
+            {
+                // Scale stays between 0.8 and 1.0 of the stored inset.
+                scale = ((pulse * 0.2f) + 0.8f);
+                texture.pixelInset = new Rect(_pi[index].x*scale, _pi[index].y*scale, _pi[index].width*scale, _pi[index].height*scale);
+                // Alpha stays between 0.25 and 0.5.
+                var alpha = ((pulse * 0.25f) + 0.25f);
+                Color color = texture.color;
+                color.a = alpha;
+                texture.color = color;
+                // Advance only for children with a texture, matching how Start filled _pi.
+                index = index + 1;
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using System;
+
+[System.Serializable]
+public class GUICatSelectClass : GUIElementClass
+{
+	private static GUICatSelectClass[] allGUICatSelect;
+		
+	/// <summary>
+	/// Raises every cat button to y 0.90 and drops the chosen one to 0.88; returns false until the
+	/// list is found in Update.
+	/// </summary>
+	public static bool SelectCat(CAT_TYPE catType)
+	{
+		if (allGUICatSelect == null)
+			return false;
+		for (int i = 0; i < allGUICatSelect.Length; i++)
+		{
+			// Cat buttons are taken to follow menu item 21 onward, so item 21 maps to cat type 1.
+			if((int)allGUICatSelect[i].menuItem - 21 == (int)catType - 1)
+			{
+				Vector3 position = allGUICatSelect[i].transform.position;
+				position.y = 0.88F;
+				allGUICatSelect[i].transform.position = position;
+			}
+			else
+			{
+				Vector3 position = allGUICatSelect[i].transform.position;
+				position.y = 0.90F;
+				allGUICatSelect[i].transform.position = position;
+			}
+			
+		}	
+		
+		return true;
+	}
+	override public  void Update ()
+	{
+		base.Update();
+		// The list is built once and never refreshed, so buttons created later are not included.
+		if(allGUICatSelect == null)
+			allGUICatSelect = (GUICatSelectClass[])FindObjectsOfType(typeof(GUICatSelectClass));
+	}
+	override public void Main(){}
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+/// <summary>
+/// Has no members, so attaching it does nothing.
+/// </summary>
+[System.SerializableAttribute()]
+public class RotateScreen : MonoBehaviour
+{
+}

@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[System.SerializableAttribute()]
+public class SetTile : MonoBehaviour
+{
+    public float value;
+
+    public SetTile()
+    {
+        value = 1;
+    }
+
+    public virtual void Start()
+    {
+        var tileValue = value;
+        // Reading renderer.material gives this object its own material copy, so others sharing it
+        // keep their tiling.
+        var scale = renderer.material.mainTextureScale;
+        scale.x = tileValue;
+        renderer.material.mainTextureScale = scale;
+    }
+}
