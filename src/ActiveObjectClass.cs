@@ -12,4 +12,28 @@ public class ActiveObjectClass : MonoBehaviour {
 	public virtual void Deactivate()
 	{
 	}
+
+	public virtual void Awake()
+	{
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Reset()
+	{
+	}
+
+	public virtual void OnCollisionStay(Collision collision)
+	{
+	}
+
+	public virtual void OnCollisionExit(Collision collision)
+	{
+	}
 }

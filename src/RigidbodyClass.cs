@@ -13,6 +13,18 @@ public class RigidbodyClass : MonoBehaviour  {
 	virtual public  void CollideDown (){}
 	virtual public  void Collide (){}
 
+	virtual public  void Awake (){}
+	virtual public  void Update (){}
+	virtual public  void LateUpdate (){}
+	virtual public  void Jump (){}
+	virtual public  void MoveLeft (float value){}
+	virtual public  void MoveRight (float value){}
+	virtual public  void PushCat (float forceValue){}
+	virtual public  float GetForceValue (float velocityValue){return 0;}
+	virtual public  void PlayCheck (){}
+	virtual public  void PlayJump (){}
+	virtual public  void PlayDead (){}
+
 
 	private bool _getUnderMove;
 	private Vector3 _addPosition;
