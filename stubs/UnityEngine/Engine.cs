@@ -39,7 +39,7 @@ namespace UnityEngine
 		static float fixedTimeLeft;
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-		class Contact { public GameObject a, b; public Vector3 normal; public bool trigger; }
+		class Contact { public GameObject a, b; public Vector3 normal; public bool trigger, entered, ending; }
 
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed); } }
 
@@ -52,7 +52,7 @@ namespace UnityEngine
 			Time.time = Time.fixedTime = Time.deltaTime = 0; Time.timeScale = 1;
 			Screen.width = 1024; Screen.height = 768;
 			iPhoneKeyboard.current = null;
-			GUI.Clear();
+			GUI.drawn.Clear();
 			PlayerPrefs.Use(prefsPath);
 		}
 
@@ -88,7 +88,12 @@ namespace UnityEngine
 				foreach (var body in Objects.Where(o => o.active).Select(o => o.rigidbody).Where(b => b && !b.isKinematic))
 					body.transform.position += body.velocity * fixedStep;
 				foreach (var c in contacts.ToList())
-					Touch(c, c.trigger ? "OnTriggerStay" : "OnCollisionStay");
+					if (!c.ending || !c.entered) Touch(c, c.entered ? "Stay" : "Enter");
+				foreach (var c in contacts.Where(c => c.ending).ToList())
+				{
+					contacts.Remove(c);
+					Touch(c, "Exit");
+				}
 			}
 			Time.deltaTime = scaled;
 			Broadcast("Update");
@@ -96,8 +101,9 @@ namespace UnityEngine
 				if (!routine.done && routine.owner.gameObject.active && Time.time >= routine.resumeTime) Step(routine);
 			routines.RemoveAll(r => r.done);
 			Broadcast("LateUpdate");
-			GUI.Clear();
-			Broadcast("OnGUI");
+			GUI.drawn.Clear();
+			foreach (var mb in Behaviours())
+				if (mb.gameObject.active && !mb.destroyed) { GUI.Begin(); Send(mb, "OnGUI"); }
 			keys.Clear();
 			foreach (var obj in toDestroy.ToList()) Remove(obj);
 			toDestroy.Clear();
@@ -215,25 +221,25 @@ namespace UnityEngine
 			catch (Exception e) { c.done = true; Error(e); }
 		}
 
-		/// <summary>Starts a contact (or a trigger overlap) between a and b; normal is the one a gets, b gets its opposite.</summary>
+		/// <summary>
+		/// Holds a contact (or a trigger overlap) between a and b from the next physics step: Enter, then
+		/// Stay each step; normal is the one a gets, b gets its opposite.
+		/// </summary>
 		public static void Hold(GameObject a, GameObject b, Vector3 normal, bool trigger)
 		{
-			var c = new Contact { a = a, b = b, normal = normal, trigger = trigger };
-			contacts.Add(c);
-			Touch(c, trigger ? "OnTriggerEnter" : "OnCollisionEnter");
+			contacts.Add(new Contact { a = a, b = b, normal = normal, trigger = trigger });
 		}
 
+		/// <summary>Exit comes at the next physics step, after that step's Stay messages.</summary>
 		public static void Release(GameObject a, GameObject b)
 		{
-			foreach (var c in contacts.Where(c => c.a == a && c.b == b || c.a == b && c.b == a).ToList())
-			{
-				contacts.Remove(c);
-				Touch(c, c.trigger ? "OnTriggerExit" : "OnCollisionExit");
-			}
+			foreach (var c in contacts.Where(c => c.a == a && c.b == b || c.a == b && c.b == a)) c.ending = true;
 		}
 
-		static void Touch(Contact c, string message)
+		static void Touch(Contact c, string stage)
 		{
+			c.entered = true;
+			var message = (c.trigger ? "OnTrigger" : "OnCollision") + stage;
 			Tell(c.a, c.b, c.normal, c.trigger, message);
 			Tell(c.b, c.a, -c.normal, c.trigger, message);
 		}

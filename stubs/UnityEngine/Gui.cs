@@ -57,7 +57,8 @@ namespace UnityEngine
 		/// <summary>What the last frame's OnGUI calls drew.</summary>
 		public static readonly List<GUIDraw> drawn = new List<GUIDraw>();
 
-		internal static void Clear() { drawn.Clear(); matrix = Matrix4x4.identity; contentColor = new Color(1, 1, 1); }
+		/// <summary>Each OnGUI call starts from the identity matrix and white content.</summary>
+		internal static void Begin() { matrix = Matrix4x4.identity; contentColor = new Color(1, 1, 1); }
 
 		static void Record(string kind, string content, Rect rect)
 		{

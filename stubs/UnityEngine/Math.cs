@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static Vector2 operator *(float d, Vector2 a) { return a * d; }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ")"; }
+		public override string ToString() { return "(" + x.ToString("0.0##") + ", " + y.ToString("0.0##") + ")"; }
 	}
 
 	public struct Vector3
