@@ -37,8 +37,8 @@ public class GUICatSelectClass : GUIElementClass
 	override public  void Update ()
 	{
 		base.Update();
-		// The list is built once and never refreshed, so buttons created later are not included.
-		if(allGUICatSelect == null)
+		// The list is built once per scene: it is rebuilt when a scene load has destroyed its buttons.
+		if(allGUICatSelect == null || !allGUICatSelect[0])
 			allGUICatSelect = (GUICatSelectClass[])FindObjectsOfType(typeof(GUICatSelectClass));
 	}
 	override public void Main(){}

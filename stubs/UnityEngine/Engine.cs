@@ -43,9 +43,10 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed); } }
 
-		/// <summary>Makes the world anew: no objects, time 0, no input, preferences read from prefsPath.</summary>
+		/// <summary>Makes the world anew (the old objects count as destroyed): time 0, no input, preferences read from prefsPath.</summary>
 		public static void Reset(string prefsPath)
 		{
+			foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			objects.Clear(); toDestroy.Clear(); routines.Clear(); contacts.Clear();
 			lines.Clear(); sounds.Clear(); touches.Clear(); keys.Clear();
 			errors = 0; quit = false; pendingLevel = null; fixedTimeLeft = 0; acceleration = Vector3.zero;
