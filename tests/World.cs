@@ -16,6 +16,8 @@ public abstract class World
 		Engine.output = TextWriter.Null;
 		Engine.Reset(prefs);
 		Scenes.Register();
+		MusicSoundClass.SetMusic(1);
+		MusicSoundClass.SetSound(1);
 	}
 
 	protected static void Frames(int count)
