@@ -128,6 +128,56 @@ public static partial class Scenes
 		Picture("exit_question", exit.transform, 0.5f, 0.6f, 400, 100);
 		m.yesButton = Button("yes", exit.transform, 0.35f, 0.4f, 120);
 		m.noButton = Button("no", exit.transform, 0.65f, 0.4f, 120);
+		Items();
+	}
+
+	/// <summary>The container menu that GUIClass switches, in a column at the right edge.</summary>
+	static void Items()
+	{
+		var gui = new GameObject("gui").AddComponent<GUIClass>();
+		var main = Container(gui, MENU_ITEM_CONTAINER.MAIN_MENU, "START_GAME", "OPTIONS", "STATISTIC", "OPEN_FEINT");
+		var levels = Container(gui, MENU_ITEM_CONTAINER.LEVEL_SELECT, "MAIN_MENU");
+		Font enabled = new Font("font_enabled"), disabled = new Font("font_disabled");
+		for (int i = 0; i < 15; i++)
+		{
+			var level = Item<GUILevelSelectClass>("gui_level_" + (i + 1), levels, MENU_ITEM.LEVEL_01 + i, 0.93f, 0.9f - i * 0.05f);
+			level.fontEnabled = enabled;
+			level.fontDisabled = disabled;
+			var text = level.gameObject.AddComponent<GUIText>();
+			text.text = "L" + (i + 1);
+			text.font = disabled;
+		}
+		var game = Container(gui, MENU_ITEM_CONTAINER.GAME_MENU, "PAUSE", "CAT_1");
+		Item<GUILevelTimeClass>("gui_level_time", game, MENU_ITEM.DEFAULT, 0.93f, 0.5f).gameObject.AddComponent<GUIText>().text = "00:00";
+		Container(gui, MENU_ITEM_CONTAINER.PAUSE_MENU, "RESUME", "RESTART", "NEXT_LEVEL", "MAIN_MENU");
+		Container(gui, MENU_ITEM_CONTAINER.OPTION_MENU, "OPTION_PLAYER", "MAIN_MENU");
+		var players = Container(gui, MENU_ITEM_CONTAINER.OPTION_PLAYER, "NEXT_PLAYER", "PREV_PLAYER", "HARD_RESET", "MAIN_MENU");
+		var name = Item<GUISelectPlayerClass>("gui_player", players, MENU_ITEM.DEFAULT, 0.93f, 0.5f);
+		name.gameObject.AddComponent<GUIText>().font = enabled;
+		name.gameObject.active = false;
+		var statistic = Container(gui, MENU_ITEM_CONTAINER.STATISTIC_MENU, "MAIN_MENU");
+		Obj("gui_statistic", statistic, 0.93f, 0.5f).AddComponent<GUIStatisticClass>();
+	}
+
+	static GUIContainerClass Container(Object parent, MENU_ITEM_CONTAINER kind, params string[] items)
+	{
+		var container = Obj("gui_" + kind.ToString().ToLower(), parent, 0, 0).AddComponent<GUIContainerClass>();
+		container.menuItemContainer = kind;
+		for (int i = 0; i < items.Length; i++)
+		{
+			var item = (MENU_ITEM)Enum.Parse(typeof(MENU_ITEM), items[i]);
+			var picture = Item<GUIElementClass>("gui_" + items[i].ToLower(), container, item, 0.97f, 0.9f - i * 0.08f).gameObject.AddComponent<GUITexture>();
+			picture.texture = Art(picture.name, 40, 40);
+			picture.pixelInset = new Rect(-20, -20, 40, 40);
+		}
+		return container;
+	}
+
+	static T Item<T>(string name, Object parent, MENU_ITEM item, float x, float y) where T : GUIElementClass
+	{
+		var element = Obj(name, parent, x, y).AddComponent<T>();
+		element.menuItem = item;
+		return element;
 	}
 
 	/// <summary>A track and its knob, side by side so that each is scaled once.</summary>
@@ -266,6 +316,12 @@ public static partial class Scenes
 		var board = Body<HangingBoardClass>("board", level, 5, 1);
 		board.gameObject.AddComponent<ConfigurableJoint>();
 		Body<WheelClass>("wheel", level, 7, 2, "dynamic", 5);
+		var water = Obj("water", level, 4, -1.5f);
+		water.AddComponent<Renderer>().material.mainTexture = Art("water", 128, 32);
+		water.AddComponent<slideUV>();
+		var fence = Obj("fence", level, 0, 1);
+		fence.AddComponent<Renderer>().material.mainTexture = Art("fence", 32, 32);
+		fence.AddComponent<SetTile>().value = 6;
 		var marker = Picture("little_marker", level, 0, 0, 32, 32);
 		marker.gameObject.AddComponent<Sprite>().parentTransform = Engine.Objects.Last(o => o.name == "little").transform;
 		return level;
