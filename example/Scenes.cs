@@ -255,20 +255,20 @@ public static partial class Scenes
 		back.transform.localScale = new Vector3(20, 8, 1);
 		Obj("ground", level, 2, -0.5f).AddComponent<Collider>();
 		var finish = Obj("finish", level, finishX, 0.3f);
-		finish.AddComponent<Collider>().isTrigger = true;
+		finish.AddComponent<Collider>();
 		finish.AddComponent<FinishClass>();
 		for (int i = 1; i <= sausages; i++)
 		{
 			var sausage = Obj("sausage_" + i, level, i * 2 - 1, 0.5f);
 			sausage.tag = "sausage";
-			sausage.AddComponent<Collider>().isTrigger = true;
+			sausage.AddComponent<Collider>();
 			sausage.AddComponent<Renderer>().material.mainTexture = Art("sausage", 32, 16);
 			sausage.AddComponent<AudioSource>().clip = new AudioClip("sausage");
 			sausage.AddComponent<SausageClass>();
 		}
 		Obj("level_logic", level, 0, 0).AddComponent<LevelLogicClass>();
 		var pit = Obj("pit", level, 4, -2);
-		pit.AddComponent<Collider>().isTrigger = true;
+		pit.AddComponent<Collider>();
 		pit.AddComponent<DeadZoneClass>();
 		return level;
 	}
@@ -276,7 +276,7 @@ public static partial class Scenes
 	static ButtonClass Button(string name, Object parent, float x, ActiveObjectClass target)
 	{
 		var button = Obj(name, parent, x, 0);
-		button.AddComponent<Collider>().isTrigger = true;
+		button.AddComponent<Collider>();
 		Obj(name + "_top", button, x, 0.02f);
 		var press = button.AddComponent<ButtonClass>();
 		press.activeObject = target;

@@ -114,8 +114,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		float? _aspect;
-		public float aspect { get { return _aspect ?? (float)Screen.width / Screen.height; } set { _aspect = value; } }
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		/// <summary>The first active camera tagged "MainCamera".</summary>
 		public static Camera main
 		{

@@ -27,11 +27,10 @@ namespace UnityEngine
 		public static int touchCount { get { return Engine.touches.Count; } }
 		public static Touch GetTouch(int index) { return Engine.touches[index]; }
 		public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return Engine.keys.Contains(key); }
 		/// <summary>A key by its name, as "escape" or "8".</summary>
 		public static bool GetKeyDown(string name)
 		{
-			return System.Enum.TryParse(name.Length == 1 && char.IsDigit(name[0]) ? "Alpha" + name : name, true, out KeyCode key) && GetKeyDown(key);
+			return System.Enum.TryParse(name.Length == 1 && char.IsDigit(name[0]) ? "Alpha" + name : name, true, out KeyCode key) && GetKey(key);
 		}
 	}
 
@@ -54,17 +53,16 @@ namespace UnityEngine
 	/// <summary>Open until the example types into it (Finish) or cancels it.</summary>
 	public class iPhoneKeyboard
 	{
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
+		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft;
 		/// <summary>The keyboard last opened.</summary>
 		public static iPhoneKeyboard current;
 		public string text;
 		public bool done;
 		public bool active = true;
-		public string placeholder;
 
 		public static iPhoneKeyboard Open(string text, iPhoneKeyboardType type, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
 		{
-			return current = new iPhoneKeyboard { text = text, placeholder = textPlaceholder };
+			return current = new iPhoneKeyboard { text = text };
 		}
 
 		public void Finish(string typed) { text = typed; done = true; active = false; }

@@ -19,10 +19,7 @@ namespace UnityEngine
 		public Vector3 GetPointVelocity(Vector3 worldPoint) { return velocity + Vector3.Cross(angularVelocity, worldPoint - transform.position); }
 	}
 
-	public class Collider : Component
-	{
-		public bool isTrigger;
-	}
+	public class Collider : Component { }
 
 	public class Collision
 	{
