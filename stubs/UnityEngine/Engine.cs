@@ -127,7 +127,6 @@ namespace UnityEngine
 				return;
 			}
 			foreach (var go in Objects.Where(o => !o.transform.parent && !o.keep).ToList()) Remove(go);
-			Application.loadedLevel = index;
 			Application.loadedLevelName = name;
 			int first = objects.Count;
 			loading = true;
@@ -279,7 +278,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isEditor { get { return false; } }
-		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
 		/// <summary>Loads at the end of the frame: what DontDestroyOnLoad did not keep goes, then OnLevelWasLoaded(build index).</summary>
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
