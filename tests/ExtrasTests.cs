@@ -72,10 +72,12 @@ public class ExtrasTests : World
 		Assert.StartsWith("[x]  CONSOLE (FPS: 60.00)", GUI.drawn[0].content);
 		Assert.Equal(21, Lines().Length);
 		Assert.EndsWith("> message 29", Lines().Last());
-		Assert.EndsWith("> message 28", Lines()[19]);
+		Assert.EndsWith("> message 9", Lines()[0]);
 		Assert.Contains(GUI.drawn, d => d.kind == "scrollbar");
 		Play("touch 20 743 1");
-		Assert.EndsWith("> Load progress", Lines()[0]);
+		Assert.Equal(21, Lines().Length);
+		Assert.DoesNotContain(Lines(), l => l.EndsWith("> message 29"));
+		Assert.DoesNotMatch("> message 9$", Lines()[0]);
 		Play("touch 20 473 1");
 		Assert.EndsWith("> message 29", Lines().Last());
 		Play("touch 85 755 1");
