@@ -148,7 +148,7 @@ public static partial class Scenes
 			text.font = disabled;
 		}
 		var game = Container(gui, MENU_ITEM_CONTAINER.GAME_MENU, "PAUSE", "CAT_1");
-		Item<GUILevelTimeClass>("gui_level_time", game, MENU_ITEM.DEFAULT, 0.93f, 0.5f).gameObject.AddComponent<GUIText>().text = "00:00";
+		Item<GUILevelTimeClass>("gui_level_time", game, MENU_ITEM.DEFAULT, 0.93f, 0.5f).gameObject.AddComponent<GUIText>();
 		Container(gui, MENU_ITEM_CONTAINER.PAUSE_MENU, "RESUME", "RESTART", "NEXT_LEVEL", "MAIN_MENU");
 		Container(gui, MENU_ITEM_CONTAINER.OPTION_MENU, "OPTION_PLAYER", "MAIN_MENU");
 		var players = Container(gui, MENU_ITEM_CONTAINER.OPTION_PLAYER, "NEXT_PLAYER", "PREV_PLAYER", "HARD_RESET", "MAIN_MENU");
@@ -217,7 +217,9 @@ public static partial class Scenes
 		var menu = GameGUI();
 		var all = new GameObject("levels").AddComponent<AllLevelsClass>();
 		all.gameMenu = menu;
-		all.levels = new[] { LevelOne(), LevelTwo() };
+		var levels = new List<LevelClass> { LevelOne(), LevelTwo() };
+		while (levels.Count < CONST.LEVEL_COUNT) levels.Add(Frame("level_" + (levels.Count + 1), 1, 8));
+		all.levels = levels.ToArray();
 	}
 
 	/// <summary>A level's frame: cats, borders, background, finish, sausages and logic.</summary>
@@ -253,6 +255,7 @@ public static partial class Scenes
 		var back = Obj("back_ground", level, 2, 1.5f, 5);
 		back.tag = "back_ground";
 		back.transform.localScale = new Vector3(20, 8, 1);
+		back.AddComponent<Renderer>().material.mainTexture = Art("back_ground", 1024, 512);
 		Obj("ground", level, 2, -0.5f).AddComponent<Collider>();
 		var finish = Obj("finish", level, finishX, 0.3f);
 		finish.AddComponent<Collider>();
@@ -277,7 +280,7 @@ public static partial class Scenes
 	{
 		var button = Obj(name, parent, x, 0);
 		button.AddComponent<Collider>();
-		Obj(name + "_top", button, x, 0.02f);
+		Obj(name + "_top", button, x, 0.02f).AddComponent<Renderer>().material.mainTexture = Art("button_top", 64, 16);
 		var press = button.AddComponent<ButtonClass>();
 		press.activeObject = target;
 		return press;
@@ -349,7 +352,7 @@ public static partial class Scenes
 			button.menuItem = MENU_ITEM.CAT_1 + i;
 			m.catsButtons[i] = button;
 		}
-		var flash = Obj("flash_hint", game, 0.06f, 0.92f);
+		var flash = Obj("flash_hint", m.hintButton.transform.parent, 0.06f, 0.92f);
 		flash.AddComponent<FlashHintClass>();
 		Picture("flash_glow", flash, 0.06f, 0.92f, 80, 80);
 		Picture("flash_ring", flash, 0.06f, 0.92f, 100, 100);

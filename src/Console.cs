@@ -99,13 +99,13 @@ public class Console : MonoBehaviour
 	}
 
 	/// <summary>
-	/// FPS is the mean of per-frame timeScale / deltaTime over about 0.5 s. It is scaled by
-	/// timeScale, so it reads 0 while the game is paused at timeScale 0.
+	/// FPS is the mean of per-frame timeScale / deltaTime over about 0.5 s. A frame with zero
+	/// deltaTime adds 0, so it reads 0 while the game is paused at timeScale 0.
 	/// </summary>
 	public virtual void Update()
 	{
 		timeleft -= Time.deltaTime;
-		accum += Time.timeScale / Time.deltaTime;
+		accum += Time.deltaTime > 0f ? Time.timeScale / Time.deltaTime : 0f;
 		checked
 		{
 			frames++;

@@ -28,7 +28,6 @@ public class Manager : MonoBehaviour
 
     public virtual void OnLevelWasLoaded(int sceneId)
     {
-        // sceneId is a build index, so this assumes build order matches _scenes.
-        print("load " + _scenes[sceneId]);
+        print("load " + Application.loadedLevelName);
     }
 }

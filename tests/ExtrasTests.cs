@@ -65,11 +65,12 @@ public class ExtrasTests : World
 	[Fact]
 	public void ConsoleShowsTheNewestLinesAndScrolls()
 	{
+		LeftRightJumpClass.SetInputType(INPUT_TYPE.TOUCH);
 		ToMenu();
-		Play("wait 1.1s", "touch 85 755 1");
+		Play("tap start_game", "tap level_1", "wait 0.5s", "tap close_hint", "tap pause", "wait 1s", "tap resume", "wait 0.2s", "touch 85 755 1");
 		for (int i = 0; i < 30; i++) Console.AddMessage("message " + i);
 		Frames(1);
-		Assert.StartsWith("[x]  CONSOLE (FPS: 60.00)", GUI.drawn[0].content);
+		Assert.Matches(@"^\[x\]  CONSOLE \(FPS: \d+\.\d\d\)$", GUI.drawn[0].content);
 		Assert.Equal(21, Lines().Length);
 		Assert.EndsWith("> message 29", Lines().Last());
 		Assert.EndsWith("> message 9", Lines()[0]);

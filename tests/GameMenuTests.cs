@@ -55,7 +55,7 @@ public class GameMenuTests : World
 		Assert.Equal("menu", Application.loadedLevelName);
 
 		Play("tap start_game", "tap level_2", "wait 0.5s");
-		Assert.False(Shown("hint") || Shown("hint_text"));
+		Assert.False(Shown("hint") || Shown("hint_text") || Shown("flash_glow"));
 		Assert.Equal(0, Engine.errors);
 	}
 
@@ -81,20 +81,32 @@ public class GameMenuTests : World
 		Assert.Equal(1, AllLevelsClass.GetLevelNumber());
 		Finish("sausage_1", "sausage_2");
 		Play("wait 1s");
-		Assert.False(Shown("next_level") || Shown("main_menu_2"));
+		Assert.False(Shown("won"));
 		Assert.Contains(Engine.Objects, o => o.name == "sausage_icon" && o.GetComponent<GUITexture>().texture.name == "medal_big");
 		Assert.True(Player.GetAllSausages(1));
-		Play("tap won");
-		Assert.True(Shown("main_menu_3"));
-		Assert.False(Shown("all_medals"));
+		Play("tap next_level", "wait 0.1s");
+		Assert.Equal(2, AllLevelsClass.GetLevelNumber());
+		Play("tap pause", "tap main_menu", "wait 3", "tap start_game", "tap level_3", "wait 0.1s");
+		Assert.Equal(2, AllLevelsClass.GetLevelNumber());
+		Assert.Equal("0/1", Get<GUIText>("sausages").text);
+		Assert.Equal(0, Engine.errors);
 	}
 
 	[Fact]
 	public void WonPanelShowsTheAllMedalsMarkOnlyWithEveryMedal()
 	{
-		for (int i = 0; i < CONST.LEVEL_COUNT; i++) PlayerPrefs.SetInt("player_all_sausages_" + i.ToString("00"), 1);
-		ToLevel(1);
+		for (int i = 0; i < CONST.LEVEL_COUNT - 1; i++) PlayerPrefs.SetInt("player_all_sausages_" + i.ToString("00"), 1);
+		PlayerPrefs.SetInt("player_max_level", CONST.LEVEL_COUNT - 1);
+		LeftRightJumpClass.SetInputType(INPUT_TYPE.TOUCH);
+		ToMenu();
+		Play("tap start_game", "tap next", "tap level_15", "wait 0.05s");
 		Finish();
+		Assert.False(Shown("next_level") || Shown("main_menu_2"));
+		Play("tap won");
+		Assert.True(Shown("main_menu_3"));
+		Assert.False(Shown("all_medals"));
+		Play("tap main_menu_3", "wait 3", "tap start_game", "tap next", "tap level_15", "wait 0.05s");
+		Finish("sausage_1");
 		Play("tap won");
 		Assert.True(Shown("all_medals"));
 	}

@@ -35,6 +35,10 @@ public class MenuTests : World
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Contains("load menu", Engine.lines);
 		Assert.True(Get<Manager>("game"));
+		Play("tap start_game", "tap touch", "tap back_controls", "tap level_1", "wait 0.5s", "tap close_hint", "tap pause", "tap main_menu", "wait 3");
+		Assert.Contains("load level_07", Engine.lines);
+		Assert.Equal("menu", Application.loadedLevelName);
+		Assert.Equal(0, Engine.errors);
 	}
 
 	[Fact]

@@ -33,6 +33,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> toDestroy = new List<Object>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
+		internal static readonly List<KeyValuePair<AudioSource, string>> played = new List<KeyValuePair<AudioSource, string>>();
 		internal static bool loading;
 		static readonly List<Contact> contacts = new List<Contact>();
 		static string pendingLevel;
@@ -48,7 +49,7 @@ namespace UnityEngine
 		{
 			foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			objects.Clear(); toDestroy.Clear(); routines.Clear(); contacts.Clear();
-			lines.Clear(); sounds.Clear(); touches.Clear(); keys.Clear();
+			lines.Clear(); sounds.Clear(); played.Clear(); touches.Clear(); keys.Clear();
 			errors = 0; quit = false; pendingLevel = null; fixedTimeLeft = 0; acceleration = Vector3.zero;
 			Time.time = Time.fixedTime = Time.deltaTime = 0; Time.timeScale = 1;
 			Screen.width = 1024; Screen.height = 768;
@@ -114,6 +115,8 @@ namespace UnityEngine
 				pendingLevel = null;
 				Load(level, true);
 			}
+			sounds.AddRange(played.Select(p => p.Value + " " + p.Key.volume.ToString("0.##")));
+			played.Clear();
 		}
 
 		internal static void LoadLevel(string name) { pendingLevel = name; }

@@ -162,7 +162,7 @@ namespace UnityEngine
 		public AudioClip(string name) { this.name = name; }
 	}
 
-	/// <summary>Each play is recorded (clip and volume) in Engine.sounds.</summary>
+	/// <summary>Each play is recorded in Engine.sounds with its clip and the volume the source has when the frame ends.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -171,7 +171,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			isPlaying = true; isPaused = false;
-			Engine.sounds.Add((clip ? clip.name : "none") + " " + volume.ToString("0.##"));
+			Engine.played.Add(new KeyValuePair<AudioSource, string>(this, clip ? clip.name : "none"));
 		}
 		public void Stop() { isPlaying = isPaused = false; }
 		public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
