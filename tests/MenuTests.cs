@@ -30,12 +30,13 @@ public class MenuTests : World
 	[Fact]
 	public void ManagerKeepsItsObjectAndLoadsTheMenu()
 	{
+		LeftRightJumpClass.SetInputType(INPUT_TYPE.TOUCH);
 		Engine.Start("Manager");
 		Frames(2);
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Contains("load menu", Engine.lines);
 		Assert.True(Get<Manager>("game"));
-		Play("tap start_game", "tap touch", "tap back_controls", "tap level_1", "wait 0.5s", "tap close_hint", "tap pause", "tap main_menu", "wait 3");
+		Play("tap start_game", "tap level_1", "wait 0.5s", "tap close_hint", "tap pause", "tap main_menu", "wait 3");
 		Assert.Contains("load level_07", Engine.lines);
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Equal(0, Engine.errors);
