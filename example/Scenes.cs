@@ -246,7 +246,7 @@ public static partial class Scenes
 				new UVAnimationElementClass { texture = Art(names[i] + "_stand", 256, 64), frames = new[] { 0, 1 }, FPS = 2 },
 				new UVAnimationElementClass { texture = Art(names[i] + "_jump", 256, 64), frames = new[] { 0, 1, 2, 3 }, FPS = 8 },
 				new UVAnimationElementClass { texture = Art(names[i] + "_walk", 256, 128), frames = new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, vLength = 2 } };
-			animation.pack = new[] { new[] { 0 }, new[] { 2 }, new[] { 0 }, new[] { 0 }, new[] { 1 }, new[] { 1 }, new[] { 1, 0 } }
+			animation.pack = new[] { new[] { 0 }, new[] { 2 }, new[] { 0 }, new[] { 1 }, new[] { 1 }, new[] { 1 }, new[] { 1, 0 } }
 				.Select(list => new AnimationPackClass { list = list }).ToArray();
 			Obj(names[i] + "_feet", Obj(names[i] + "_frame", cat, -3 + i, 0.2f).transform, -3 + i, 0.2f).AddComponent<Collider>();
 		}
@@ -302,6 +302,7 @@ public static partial class Scenes
 		Body<BatutClass>("trampoline", level, 0, 0);
 		Body<SwingClass>("swing", level, -2, 0.1f).rigidbody.isKinematic = true;
 		Body<BoxSound>("box", level, 3, 0.25f, "dynamic", 2);
+		Obj("wall", level, 9.5f, 0.5f).AddComponent<Collider>();
 		return level;
 	}
 

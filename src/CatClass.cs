@@ -89,7 +89,7 @@ public class CatClass : RigidbodyClass {
 
 	/// <summary>
 	/// _down receives the opposite force in FixedUpdate, so it is refreshed on every push, or
-	/// cleared when nothing is below.
+	/// cleared when nothing with a body is below.
 	/// </summary>
 	public override void PushCat( float forceValue ){
 		// assigning new _down with _pushValue is a must
@@ -98,6 +98,8 @@ public class CatClass : RigidbodyClass {
 				_down = downCollider.rigidbody;	
 			else if (downCollider.transform.parent && downCollider.transform.parent.parent)
 				_down = downCollider.transform.parent.parent.rigidbody;
+			else
+				_down = null;
 		}else{
 			_down = null;
 		}
@@ -216,7 +218,7 @@ public class CatClass : RigidbodyClass {
 		}else return;
 		// Jump and bump packs (4, 5, 6) play to their end before returning to pack 2 or 3.
 		if (_pack == 4 || _pack == 6 || _pack == 5)if (!body.IsEnd()) return;
-		if (upCollider)
+		if (downCollider)
 			_pack = 2;
 		else
 			_pack = 3;

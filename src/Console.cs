@@ -99,8 +99,9 @@ public class Console : MonoBehaviour
 	}
 
 	/// <summary>
-	/// FPS is the mean of per-frame timeScale / deltaTime over about 0.5 s. A frame with zero
-	/// deltaTime adds 0, so it reads 0 while the game is paused at timeScale 0.
+	/// FPS is the mean of per-frame timeScale / deltaTime over about 0.5 s of game time. A frame
+	/// with zero deltaTime adds 0, so while paused at timeScale 0 the last figure stays, and the
+	/// window that spans the pause reads lower.
 	/// </summary>
 	public virtual void Update()
 	{

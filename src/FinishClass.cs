@@ -23,7 +23,7 @@ public class FinishClass : MonoBehaviour {
 		
 		if (!cat && other.transform.parent && other.transform.parent.parent)
 			cat = (CatClass)other.transform.parent.parent.GetComponent(typeof(CatClass));
-		if (cat)
+		if (cat && catsOnFinsh != null)
 			catsOnFinsh[(int)cat.type] = true;
 	}
 	
@@ -33,7 +33,7 @@ public class FinishClass : MonoBehaviour {
 		CatClass cat = (CatClass)other.GetComponent(typeof(CatClass));// in the case we get collider, and do posible error
 		if (!cat && other.transform.parent && other.transform.parent.parent)
 			cat = (CatClass)other.transform.parent.parent.GetComponent(typeof(CatClass));
-		if (cat)
+		if (cat && catsOnFinsh != null)
 			catsOnFinsh[(int)cat.type] = false;
 	}
 	

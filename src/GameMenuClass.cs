@@ -399,7 +399,7 @@ public class GameMenuClass : MonoBehaviour
 			checked
 			{
 				index = SausageClass.onLevelCount - 1;
-				_sausages[index] = (GameObject)UnityEngine.Object.Instantiate(sausage, new Vector3(sausage.transform.position.x + (index + 1) * spacing, 0.54f, 3.1f), Quaternion.identity);
+				_sausages[index] = (GameObject)UnityEngine.Object.Instantiate(sausage, new Vector3(sausage.transform.position.x + index * spacing, 0.54f, 3.1f), Quaternion.identity);
 				_sausages[index].transform.parent = sausage.transform.parent;
 				sausageTexture = (GUITexture)_sausages[index].GetComponent(typeof(GUITexture));
 				sausageTexture.pixelInset = new Rect((float)((0 - sausageTextures[2].width) / 2), (float)((0 - sausageTextures[2].height) / 2), (float)sausageTextures[2].width, (float)sausageTextures[2].height);

@@ -150,8 +150,8 @@ public class Menu : MonoBehaviour
  		else if (mainMenu.back4Button.IsClick())
  		{
  			// mustStart is set when controls were chosen from the DEFAULT state, so "back" carries
- 			// on into level selection.
- 			if (mustStart) StartGame();
+ 			// on into level selection once.
+ 			if (mustStart) { mustStart = false; StartGame(); }
  			else Options();
  		}
  		else if (mainMenu.yesButton.IsClick())

@@ -223,7 +223,7 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On failure the unlock level drops to 0 and that is saved. On success the larger of the
+	/// On failure the in-memory unlock level is kept and saved. On success the larger of the
 	/// stored and in-memory values is kept.
 	/// </summary>
 	private static void DownloadedBlobResultCallback(bool succes)
@@ -236,7 +236,6 @@ public class Player : MonoBehaviour
 		}
 		else
 		{
-			_maxLevel = 0;
 			Console.AddMessage("Download progress error");
 		}
 		SaveProgress();

@@ -151,13 +151,13 @@ public class RigidbodyClass : MonoBehaviour  {
 			
 			if (leftCollider == downCollider)
 				leftCollider = null;
-			else if (platformLword == platformDword)
+			else if (platformLword && platformLword == platformDword)
 				leftCollider = null;
 			
 			
 			if (rightCollider == downCollider)
 				rightCollider = null;
-			else if (platformRword == platformDword)
+			else if (platformRword && platformRword == platformDword)
 				rightCollider = null;
 			
 			if (upCollider == downCollider)
@@ -180,6 +180,7 @@ public class RigidbodyClass : MonoBehaviour  {
 		
 		Collider cacheUpCollider = upCollider;
 		Collider cacheDownCollider = downCollider;
+		Vector3 cacheVelocity = rigidbody.velocity;
 
 		OnCollision (collision, true);
  
@@ -196,14 +197,14 @@ public class RigidbodyClass : MonoBehaviour  {
 			{
 				// Landing on a moving body counts only when closing speed exceeds 0.1, e.g.
 				// platform 0 and body -2 gives 2.
-				if (downCollider.rigidbody.velocity.y - rigidbody.velocity.y > 0.1f)
+				if (downCollider.rigidbody.velocity.y - cacheVelocity.y > 0.1f)
 				{
 					CollideDown();
 				}
 			}
 			else
 			{
-				if (rigidbody.velocity.y < -0.1f)
+				if (cacheVelocity.y < -0.1f)
 				{	
 					CollideDown();
 				}

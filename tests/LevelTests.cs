@@ -49,6 +49,10 @@ public class LevelTests : World
 		Play("move little 0 0", "wait 0.5s", "touch 100 300 1", "touch 100 300 1");
 		Assert.Equal(Mathf.Sqrt(2 * 9.81f * little.jumpHeight), little.rigidbody.velocity.y, 3);
 		Assert.Equal(180, At("little_body").rotation.eulerAngles.y);
+		Play("move little 0 0", "wait 1s");
+		Assert.Equal("little_stand", Get<Renderer>("little_body").material.mainTexture.name);
+		Play("release little ground", "wait 1", "move little 0 -2", "contact little ground 0 1", "wait 0.1s");
+		Assert.Equal("little_jump", Get<Renderer>("little_body").material.mainTexture.name);
 
 		LeftRightJumpClass.SetInputType(INPUT_TYPE.ACCELERATION);
 		Play("move little 0 0", "tilt 0 -0.1", "wait 10");
@@ -72,6 +76,9 @@ public class LevelTests : World
 		Assert.True(At("big").position.x > -1);
 		Play("tap cat_3");
 		Assert.Empty(Sounds());
+		ToLevel(1);
+		Play("tap cat_2");
+		Assert.Equal(0.88f, At("cat_2").position.y);
 	}
 
 	[Fact]
@@ -119,7 +126,7 @@ public class LevelTests : World
 	[Fact]
 	public void CatsPushLighterNeighboursAndAreBlockedByHeavyOnes()
 	{
-		ToLevel(1);
+		ToLevel(0);
 		var middle = Get<CatClass>("middle");
 		At("little").position = new Vector3(-1.5f, 0.3f, 0);
 		Play("tap cat_2", "contact middle little -1 0", "wait 2");
@@ -131,6 +138,17 @@ public class LevelTests : World
 
 		Play("release little big", "release middle little", "contact middle big -1 0", "wait 2");
 		Assert.Equal(0, PushedBy(middle));
+
+		var little = Get<CatClass>("little");
+		var box = Get<Rigidbody>("box");
+		Play("release little ground", "contact little box 0 1", "wait 2");
+		PushedBy(little);
+		Play("release little box", "contact little ground 0 1", "wait 2");
+		box.velocity = Vector3.zero;
+		PushedBy(little);
+		Assert.Equal(0, box.velocity.x);
+		Play("release little ground", "wait 1", "contact little wall -1 0", "contact little ground 0 1", "wait 2");
+		Assert.Equal(0, PushedBy(little));
 	}
 
 	/// <summary>The speed that one physics step gives a cat at rest after a move to the right.</summary>

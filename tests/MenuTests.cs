@@ -86,6 +86,8 @@ public class MenuTests : World
 		Assert.Equal((int)INPUT_TYPE.ACCELERATION, PlayerPrefs.GetInt("input_type"));
 		Play("tap back_controls");
 		Assert.True(Shown("level_1"));
+		Play("tap back_levels", "tap options", "tap controls", "tap back_controls");
+		Assert.True(Shown("music_slider"));
 	}
 
 	[Fact]
