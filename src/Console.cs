@@ -2,8 +2,6 @@ using System;
 
 using UnityEngine;
 
-using Boo.Lang.Runtime;
-
 using UnityScript.Lang;
 
 [Serializable]
@@ -76,12 +74,7 @@ public class Console : MonoBehaviour
 				{
 					continue;
 				}
-				object obj = consoleContent[i + startNumber];
-				if (!(obj is string))
-				{
-					obj = RuntimeServices.Coerce(obj, typeof(string));
-				}
-				string text = (string)obj;
+				string text = (string)consoleContent[i + startNumber];
 				GUI.Label(new Rect(30f, checked(STRING_HEIGHT * i + 22), STRING_WIDTH, 20f), text);
 			}
 			if (consoleContent.length > STRING_COUNT)

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Pulses every child GUITexture in size and alpha while level 0 is shown, then stops for good.
@@ -22,21 +20,13 @@ public class FlashHintClass : MonoBehaviour
     public virtual void Start()
     {
         var insets = new UnityScript.Lang.Array();
-        Transform child;
-        GUITexture texture;
-        var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
-        while (enumerator.MoveNext())
+        foreach (Transform child in transform)
         {
-            var current = enumerator.Current;
-            if (!(current is Transform))
-                current = RuntimeServices.Coerce(current, typeof(Transform));
-            child = ((Transform)(current));
-            texture = ((GUITexture)(child.GetComponent(typeof(GUITexture))));
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator, child);
+            var texture = (GUITexture)child.GetComponent(typeof(GUITexture));
             if (texture)
                 insets.Add(texture.pixelInset);
         }
-        _pi = ((Rect[])(insets.ToBuiltin(typeof(Rect))));
+        _pi = (Rect[])insets.ToBuiltin(typeof(Rect));
     } 
 
     public virtual void Update()
@@ -53,22 +43,13 @@ public class FlashHintClass : MonoBehaviour
         // Pulse runs from 0 to 1 and equals 1 whenever _time is a whole number.
         var pulse = ((Mathf.Cos(6.2831855f * _time) + 1.0f) * 0.5f);
         int index = 0;
-        Transform child;
-        GUITexture texture;
-        float scale;
-        var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
-        while (enumerator.MoveNext())
+        foreach (Transform child in transform)
         {
-            var current = enumerator.Current;
-            if (!(current is Transform))
-                current = RuntimeServices.Coerce(current, typeof(Transform));
-            child = ((Transform)(current));
-            texture = ((GUITexture)(child.GetComponent(typeof(GUITexture))));
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator, child);
+            var texture = (GUITexture)child.GetComponent(typeof(GUITexture));
             if (texture)
             {
                 // Scale stays between 0.8 and 1.0 of the stored inset.
-                scale = ((pulse * 0.2f) + 0.8f);
+                var scale = pulse * 0.2f + 0.8f;
                 texture.pixelInset = new Rect(_pi[index].x*scale, _pi[index].y*scale, _pi[index].width*scale, _pi[index].height*scale);
                 // Alpha stays between 0.25 and 0.5.
                 var alpha = ((pulse * 0.25f) + 0.25f);

@@ -3,8 +3,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using Boo.Lang.Runtime;
-
 using UnityScript.Lang;
 
 [Serializable]

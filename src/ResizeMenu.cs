@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Scales menu items laid out for 1024×768 to the current screen.
@@ -105,17 +103,8 @@ public class ResizeMenu : MonoBehaviour
     private static void ScaleRecursive(GameObject go, bool changePositionFlag)
     {
         ScaleElement(go, changePositionFlag);
-        Transform child;
-        var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(go.transform);
-        while (enumerator.MoveNext())
-        {
-            var current = enumerator.Current;
-            if (!(current is Transform))
-                current = RuntimeServices.Coerce(current, typeof(Transform));
-            child = ((Transform)(current));
+        foreach (Transform child in go.transform)
             ScaleRecursive(child.gameObject, changePositionFlag);
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator, child);
-        }
     }
 
     /// <summary>
@@ -124,16 +113,7 @@ public class ResizeMenu : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        Transform quad;
-        var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
-        while (enumerator.MoveNext())
-        {
-            var current = enumerator.Current;
-            if (!(current is Transform))
-                current = RuntimeServices.Coerce(current, typeof(Transform));
-            quad = ((Transform)(current));
-            ScaleRecursive(quad.gameObject, changePosition);
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator, quad);
-        }
+        foreach (Transform child in transform)
+            ScaleRecursive(child.gameObject, changePosition);
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in of the UnityScript and Boo runtime pieces that the scripts call.
+// Stand-in of the UnityScript runtime piece that the scripts call: its Array.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -18,25 +17,6 @@ namespace UnityScript.Lang
 			var array = System.Array.CreateInstance(type, items.Count);
 			for (int i = 0; i < items.Count; i++) array.SetValue(items[i], i);
 			return array;
-		}
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object collection) { return ((IEnumerable)collection).GetEnumerator(); }
-		/// <summary>Writes a changed value back into the collection; references need nothing.</summary>
-		public static void Update(IEnumerator enumerator, object value) { }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static object Coerce(object value, Type toType)
-		{
-			if (value == null || toType.IsInstanceOfType(value)) return value;
-			return toType == typeof(string) ? value.ToString() : Convert.ChangeType(value, toType);
 		}
 	}
 }
