@@ -54,12 +54,9 @@ public class Console : MonoBehaviour
 	public static void AddMessage(string msg)
 	{
 		string text = Time.fixedTime.ToString("0000.00");
-		checked
-		{
-			consoleContent.Add(text + " > " + msg);
-			print("CONSOLE(" + text + "): > " + msg);
-			startNumber = Mathf.Max(0, consoleContent.length - STRING_COUNT);
-		}
+		consoleContent.Add(text + " > " + msg);
+		print("CONSOLE(" + text + "): > " + msg);
+		startNumber = Mathf.Max(0, consoleContent.length - STRING_COUNT);
 	}
 
 	public virtual void OnGUI()
@@ -68,20 +65,20 @@ public class Console : MonoBehaviour
 		if (openConsoleFlag)
 		{
 			GUI.contentColor = new Color(0f, 1f, 0f, 0.5f);
-			for (int i = 0; i < STRING_COUNT; i = checked(i + 1))
+			for (int i = 0; i < STRING_COUNT; i++)
 			{
 				if (i + startNumber >= consoleContent.length)
 				{
 					continue;
 				}
 				string text = (string)consoleContent[i + startNumber];
-				GUI.Label(new Rect(30f, checked(STRING_HEIGHT * i + 22), STRING_WIDTH, 20f), text);
+				GUI.Label(new Rect(30f, STRING_HEIGHT * i + 22, STRING_WIDTH, 20f), text);
 			}
 			if (consoleContent.length > STRING_COUNT)
 			{
 				// The scrollbar's range is 0 to the line count with a thumb of 21 lines, so the
 				// top index stays within the last full page.
-				startNumber = checked((int)GUI.VerticalScrollbar(new Rect(10f, 25f, 20f, checked((float)(STRING_COUNT * STRING_HEIGHT))), startNumber, STRING_COUNT, 0f, consoleContent.length));
+				startNumber = (int)GUI.VerticalScrollbar(new Rect(10f, 25f, 20f, (float)(STRING_COUNT * STRING_HEIGHT)), startNumber, STRING_COUNT, 0f, consoleContent.length);
 			}
 		}
 	}
@@ -100,16 +97,13 @@ public class Console : MonoBehaviour
 	{
 		timeleft -= Time.deltaTime;
 		accum += Time.deltaTime > 0f ? Time.timeScale / Time.deltaTime : 0f;
-		checked
+		frames++;
+		if (!(timeleft > 0f))
 		{
-			frames++;
-			if (!(timeleft > 0f))
-			{
-				FPS = accum / (float)frames;
-				timeleft = updateInterval;
-				accum = 0f;
-				frames = 0;
-			}
+			FPS = accum / (float)frames;
+			timeleft = updateInterval;
+			accum = 0f;
+			frames = 0;
 		}
 	}
 

@@ -193,7 +193,7 @@ public class GameMenuClass : MonoBehaviour
 		{
 			// Next and previous wrap around, though UpdateHint hides each arrow at its end of the
 			// list.
-			if (checked(++currentHint) >= hints.Length)
+			if (++currentHint >= hints.Length)
 			{
 				currentHint = 0;
 			}
@@ -201,9 +201,9 @@ public class GameMenuClass : MonoBehaviour
 		}
 		else if (prevHintButton.IsClick())
 		{
-			if (checked(--currentHint) < 0)
+			if (--currentHint < 0)
 			{
-				currentHint = checked(hints.Length - 1);
+				currentHint = hints.Length - 1;
 			}
 			UpdateHint();
 		}
@@ -230,22 +230,19 @@ public class GameMenuClass : MonoBehaviour
 		Active.SetRecursive(hintMenuContainer, false);
 		Active.SetRecursive(wonMenuContainer, true);
 		bool flag = true;
-		checked
+		// Exactly 30 levels are checked. GetAllSausages returns false at or past LEVEL_COUNT,
+		// so a smaller level count can never show the medal.
+		for (int i = 0; i < 30; i++)
 		{
-			// Exactly 30 levels are checked. GetAllSausages returns false at or past LEVEL_COUNT,
-			// so a smaller level count can never show the medal.
-			for (int i = 0; i < 30; i++)
-			{
-				flag &= Player.GetAllSausages(i);
-			}
-			if (flag)
-			{
-				Active.Set(allMedalsP, true);
-			}
-			else
-			{
-				Active.Set(allMedalsP, false);
-			}
+			flag &= Player.GetAllSausages(i);
+		}
+		if (flag)
+		{
+			Active.Set(allMedalsP, true);
+		}
+		else
+		{
+			Active.Set(allMedalsP, false);
 		}
 	}
 
@@ -270,18 +267,15 @@ public class GameMenuClass : MonoBehaviour
 		hintIcon.texture = hintTexture;
 		if (hintTexture)
 		{
-			checked
-			{
-				// The icon is shrunk to fit a 200 x 90 box, adjusted by the menu scale factor, and
-				// never enlarged. For example, a 400 x 90 texture at factor 1 gets scale 2 and is
-				// drawn at 200 x 45.
-				float scale = Mathf.Max(Mathf.Max((float)hintTexture.height / 90f / ResizeMenu.GetScaleFactor(), (float)hintTexture.width / 200f / ResizeMenu.GetScaleFactor()), 1f);
-				print(scale);
-				// A negative inset of half the size centers the texture on its object.
-				hintIcon.pixelInset = new Rect((0 - hintTexture.width) / 2 / scale, (0 - hintTexture.height) / 2 / scale, (float)hintTexture.width / scale, (float)hintTexture.height / scale);
-			}
+			// The icon is shrunk to fit a 200 x 90 box, adjusted by the menu scale factor, and
+			// never enlarged. For example, a 400 x 90 texture at factor 1 gets scale 2 and is
+			// drawn at 200 x 45.
+			float scale = Mathf.Max(Mathf.Max((float)hintTexture.height / 90f / ResizeMenu.GetScaleFactor(), (float)hintTexture.width / 200f / ResizeMenu.GetScaleFactor()), 1f);
+			print(scale);
+			// A negative inset of half the size centers the texture on its object.
+			hintIcon.pixelInset = new Rect((0 - hintTexture.width) / 2 / scale, (0 - hintTexture.height) / 2 / scale, (float)hintTexture.width / scale, (float)hintTexture.height / scale);
 		}
-		Active.Set(nextHintButton, currentHint <= checked(hints.Length - 2));
+		Active.Set(nextHintButton, currentHint <= hints.Length - 2);
 		Active.SetRecursive(prevHintButton, (currentHint >= 1));
 	}
 
@@ -336,7 +330,7 @@ public class GameMenuClass : MonoBehaviour
 		{
 			HideButton(wonButton);
 		}
-		levelLabel.text = "LEVEL " + checked(AllLevelsClass.GetLevelNumber() + 1);
+		levelLabel.text = "LEVEL " + (AllLevelsClass.GetLevelNumber() + 1);
 		timeLabel.text = "TIME - " + Mathf.Floor(levelTime / 60).ToString("00") + " MIN " + Mathf.Floor(levelTime % 60).ToString("00") + " SEC";
 		if (_sausages != null)
 		{
@@ -348,7 +342,7 @@ public class GameMenuClass : MonoBehaviour
 		float spacing = 0.075f;
 		// The row is centered on x = 0.5 in steps of 0.075; for 3 sausages it starts at 0.425 and
 		// ends at 0.575.
-		float startX = 0.5f - spacing * (float)checked(SausageClass.onLevelCount - 1) / 2f;
+		float startX = 0.5f - spacing * (float)(SausageClass.onLevelCount - 1) / 2f;
 		Vector3 position = sausage.transform.position;
 		position.x = startX;
 		sausage.transform.position = position;
@@ -371,13 +365,13 @@ public class GameMenuClass : MonoBehaviour
 		}
 		int index = 0;
 		// Clone index i sits in slot i + 1, so it counts as collected when i < collectedCount - 1.
-		while (index < checked(SausageClass.onLevelCount - 1))
+		while (index < SausageClass.onLevelCount - 1)
 		{
-			_sausages[index] = (GameObject)UnityEngine.Object.Instantiate(sausage, new Vector3(sausage.transform.position.x + checked(index + 1) * spacing, 0.525f, 3.1f), Quaternion.identity);
+			_sausages[index] = (GameObject)UnityEngine.Object.Instantiate(sausage, new Vector3(sausage.transform.position.x + (index + 1) * spacing, 0.525f, 3.1f), Quaternion.identity);
 			_sausages[index].transform.parent = sausage.transform.parent;
 			sausageTexture = (GUITexture)_sausages[index].GetComponent(typeof(GUITexture));
 			SausageAnimClass sausageAnimClass = (SausageAnimClass)_sausages[index].GetComponent(typeof(SausageAnimClass));
-			if (index < checked(SausageClass.collectedCount - 1))
+			if (index < SausageClass.collectedCount - 1)
 			{
 				sausageAnimClass.firstTexture = sausageTextures[0];
 				sausageAnimClass.secondTexture = sausageTextures[1];
@@ -388,24 +382,21 @@ public class GameMenuClass : MonoBehaviour
 				sausageTexture.texture = sausageTextures[0];
 				sausageAnimClass.NoAnim();
 			}
-			index = checked(index + 1);
+			index++;
 		}
 		// Collecting every sausage replaces the last slot with a differently sized medal texture.
 		// That replacement is placed slightly higher, at 0.54 instead of 0.525.
 		if (SausageClass.collectedCount == SausageClass.onLevelCount)
 		{
-			checked
-			{
-				index = SausageClass.onLevelCount - 1;
-				_sausages[index] = (GameObject)UnityEngine.Object.Instantiate(sausage, new Vector3(sausage.transform.position.x + index * spacing, 0.54f, 3.1f), Quaternion.identity);
-				_sausages[index].transform.parent = sausage.transform.parent;
-				sausageTexture = (GUITexture)_sausages[index].GetComponent(typeof(GUITexture));
-				sausageTexture.pixelInset = new Rect((float)((0 - sausageTextures[2].width) / 2), (float)((0 - sausageTextures[2].height) / 2), (float)sausageTextures[2].width, (float)sausageTextures[2].height);
-				SausageAnimClass sausageAnimClass = (SausageAnimClass)_sausages[index].GetComponent(typeof(SausageAnimClass));
-				sausageAnimClass.firstTexture = null;
-				sausageAnimClass.secondTexture = sausageTextures[2];
-				sausageAnimClass.StartAnim(animDelay = animDelay + 1f, true);
-			}
+			index = SausageClass.onLevelCount - 1;
+			_sausages[index] = (GameObject)UnityEngine.Object.Instantiate(sausage, new Vector3(sausage.transform.position.x + index * spacing, 0.54f, 3.1f), Quaternion.identity);
+			_sausages[index].transform.parent = sausage.transform.parent;
+			sausageTexture = (GUITexture)_sausages[index].GetComponent(typeof(GUITexture));
+			sausageTexture.pixelInset = new Rect((float)((0 - sausageTextures[2].width) / 2), (float)((0 - sausageTextures[2].height) / 2), (float)sausageTextures[2].width, (float)sausageTextures[2].height);
+			SausageAnimClass sausageAnimClass = (SausageAnimClass)_sausages[index].GetComponent(typeof(SausageAnimClass));
+			sausageAnimClass.firstTexture = null;
+			sausageAnimClass.secondTexture = sausageTextures[2];
+			sausageAnimClass.StartAnim(animDelay = animDelay + 1f, true);
 		}
 		pointsLabel.text = "SCORE - " + points.ToString("000") + " POINTS";
 		AllLevelsClass.Pause();
@@ -418,24 +409,21 @@ public class GameMenuClass : MonoBehaviour
 	/// </summary>
 	public virtual void SelectCat(CAT_TYPE type, bool playSound)
 	{
-		checked
+		AllLevelsClass.SelectCat(type, playSound);
+		for (int i = 0; i < 3; i++)
 		{
-			AllLevelsClass.SelectCat(type, playSound);
-			for (int i = 0; i < 3; i++)
+			GUITexture buttonTexture = catsButtons[i].GetComponent<GUITexture>();
+			if (i == (int)type - 1)
 			{
-				GUITexture buttonTexture = catsButtons[i].GetComponent<GUITexture>();
-				if (i == (int)type - 1)
-				{
-					Color color = buttonTexture.color;
-					color.a = 0.5f;
-					buttonTexture.color = color;
-				}
-				else
-				{
-					Color color = buttonTexture.color;
-					color.a = 0.15f;
-					buttonTexture.color = color;
-				}
+				Color color = buttonTexture.color;
+				color.a = 0.5f;
+				buttonTexture.color = color;
+			}
+			else
+			{
+				Color color = buttonTexture.color;
+				color.a = 0.15f;
+				buttonTexture.color = color;
 			}
 		}
 	}

@@ -68,7 +68,7 @@ public class Player : MonoBehaviour
 			Console.AddMessage("Another user");
 			_maxLevel = 0;
 			PlayerPrefs.SetInt(MAX_LEVEL_KEY, _maxLevel);
-			for (int i = 0; i < CONST.LEVEL_COUNT; i = checked(i + 1))
+			for (int i = 0; i < CONST.LEVEL_COUNT; i++)
 			{
 				_allSausages[i] = 0;
 				_levelPoints[i] = 0;
@@ -99,10 +99,7 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public static bool GetAllSausages(int levelNumber)
 	{
-		checked
-		{
-			return levelNumber < CONST.LEVEL_COUNT && _allSausages[levelNumber] > 0;
-		}
+		return levelNumber < CONST.LEVEL_COUNT && _allSausages[levelNumber] > 0;
 	}
 
 	/// <summary>
@@ -114,21 +111,18 @@ public class Player : MonoBehaviour
 	{
 		if (levelNumber >= 0)
 		{
-			checked
+			if (levelNumber < CONST.LEVEL_COUNT && levelPoints >= 0)
 			{
-				if (levelNumber < CONST.LEVEL_COUNT && levelPoints >= 0)
+				// Finishing level n unlocks level n + 1, so _maxLevel is the count of
+				// completed levels, never lowered here.
+				_maxLevel = Mathf.Max(_maxLevel, levelNumber + 1);
+				_levelPoints[levelNumber] = Mathf.Max(_levelPoints[levelNumber], levelPoints);
+				if (allSausages)
 				{
-					// Finishing level n unlocks level n + 1, so _maxLevel is the count of
-					// completed levels, never lowered here.
-					_maxLevel = Mathf.Max(_maxLevel, levelNumber + 1);
-					_levelPoints[levelNumber] = Mathf.Max(_levelPoints[levelNumber], levelPoints);
-					if (allSausages)
-					{
-						_allSausages[levelNumber] = 1;
-					}
-					SaveProgress();
-					UploadProgress();
+					_allSausages[levelNumber] = 1;
 				}
+				SaveProgress();
+				UploadProgress();
 			}
 		}
 	}
@@ -137,7 +131,7 @@ public class Player : MonoBehaviour
 	{
 		Console.AddMessage("Save progress");
 		PlayerPrefs.SetInt(MAX_LEVEL_KEY, _maxLevel);
-		for (int i = 0; i < CONST.LEVEL_COUNT; i = checked(i + 1))
+		for (int i = 0; i < CONST.LEVEL_COUNT; i++)
 		{
 			PlayerPrefs.SetInt(GetLevelPointsKey(i), _levelPoints[i]);
 			PlayerPrefs.SetInt(GetAllSausagesKey(i), _allSausages[i]);
@@ -149,7 +143,7 @@ public class Player : MonoBehaviour
 		Console.AddMessage("Load progress");
 		_maxLevel = PlayerPrefs.GetInt(MAX_LEVEL_KEY, 0);
 		Console.AddMessage("Loaded max level = " + _maxLevel);
-		for (int i = 0; i < CONST.LEVEL_COUNT; i = checked(i + 1))
+		for (int i = 0; i < CONST.LEVEL_COUNT; i++)
 		{
 			_levelPoints[i] = PlayerPrefs.GetInt(GetLevelPointsKey(i), 0);
 			_allSausages[i] = PlayerPrefs.GetInt(GetAllSausagesKey(i), 0);
@@ -164,29 +158,26 @@ public class Player : MonoBehaviour
 	private static void SubmitHighScoreResultCallback(bool succes)
 	{
 		Console.AddMessage("Submit HS end");
-		checked
+		if (succes)
 		{
-			if (succes)
-			{
-				_levelPoints[_currentSubmitingHighScoreNumber] = 0;
-				PlayerPrefs.SetInt(GetLevelPointsKey(_currentSubmitingHighScoreNumber), 0);
-				Console.AddMessage("Submit HS succes: " + _levelPoints[_currentSubmitingHighScoreNumber]);
-			}
-			else
-			{
-				Console.AddMessage("Submit HS fail");
-			}
-			_currentSubmitingHighScoreNumber++;
-			_waitForSubmitHighScoreResult = false;
-			string text;
-			// The concatenated string is never empty, so the logged text is always the
-			// "True"/"False" value of the negated wait flag.
-			if (!string.IsNullOrEmpty(text = "Submit HS next: " + _currentSubmitingHighScoreNumber + " " + _mustSubmitHighScoreFlag))
-			{
-				text = "" + !_waitForSubmitHighScoreResult;
-			}
-			Console.AddMessage(text);
+			_levelPoints[_currentSubmitingHighScoreNumber] = 0;
+			PlayerPrefs.SetInt(GetLevelPointsKey(_currentSubmitingHighScoreNumber), 0);
+			Console.AddMessage("Submit HS succes: " + _levelPoints[_currentSubmitingHighScoreNumber]);
 		}
+		else
+		{
+			Console.AddMessage("Submit HS fail");
+		}
+		_currentSubmitingHighScoreNumber++;
+		_waitForSubmitHighScoreResult = false;
+		string text;
+		// The concatenated string is never empty, so the logged text is always the
+		// "True"/"False" value of the negated wait flag.
+		if (!string.IsNullOrEmpty(text = "Submit HS next: " + _currentSubmitingHighScoreNumber + " " + _mustSubmitHighScoreFlag))
+		{
+			text = "" + !_waitForSubmitHighScoreResult;
+		}
+		Console.AddMessage(text);
 	}
 
 	/// <summary>
@@ -261,12 +252,12 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public static int GetPoints(int levelNumber, float levelTime, int sausagesCount)
 	{
-		return checked((int)(Mathf.Max(0f, 600f - levelTime) + (float)sausagesCount * 60f));
+		return (int)(Mathf.Max(0f, 600f - levelTime) + (float)sausagesCount * 60f);
 	}
 
 	private static void ResetLevelPoints()
 	{
-		for (int i = 0; i < CONST.LEVEL_COUNT; i = checked(i + 1))
+		for (int i = 0; i < CONST.LEVEL_COUNT; i++)
 		{
 			_levelPoints[i] = 0;
 		}
