@@ -79,9 +79,9 @@ public class BridgeClass : ActiveObjectClass{
 			if (!activation){
 				// Multiplying both sides by side flips the comparison for side = -1. Example:
 				// start x 0, distance 2, side -1 means it moves until x reaches -2.
-				if (transform.position.x*side < (startPosition.x + maxSlideDistance*(float)side)*(float)side){
+				if (transform.position.x*side < (startPosition.x + maxSlideDistance*side)*side){
 					var velocity = rigidbody.velocity;
-					velocity.x = slideSpeed * (float)side;
+					velocity.x = slideSpeed * side;
 					rigidbody.velocity = velocity;
 				} else {
 					if (!rigidbody.isKinematic){
@@ -91,7 +91,7 @@ public class BridgeClass : ActiveObjectClass{
 						var position = transform.position;
 						// Snapping to the exact end removes overshoot from the last physics step
 						// before freezing.
-						position.x = startPosition.x + maxSlideDistance*(float)side;
+						position.x = startPosition.x + maxSlideDistance*side;
 						transform.position = position;
 						rigidbody.isKinematic = true;
 					}
@@ -99,7 +99,7 @@ public class BridgeClass : ActiveObjectClass{
 			} else {
 				if (transform.position.x*side > startPosition.x*side){
 					var velocity = rigidbody.velocity;
-					velocity.x = -slideSpeed * (float)side;
+					velocity.x = -slideSpeed * side;
 					rigidbody.velocity = velocity;
 				} else {
 					if (!rigidbody.isKinematic){
@@ -119,12 +119,12 @@ public class BridgeClass : ActiveObjectClass{
 			matJoint.xMotion = ConfigurableJointMotion.Locked;
 			rigidbody.useGravity = true;
 			if (!activation){
-				if (transform.position.y*side < (startPosition.y + maxSlideDistance*(float)side)*side){
+				if (transform.position.y*side < (startPosition.y + maxSlideDistance*side)*side){
 					// A bridge going down (side < 0) stops while something is pressing on it from
 					// above; going up is never held back.
 					if (_canMoveDown && side < 0 || side > 0){
 						var velocity = rigidbody.velocity;
-						velocity.y = slideSpeed * (float)side;
+						velocity.y = slideSpeed * side;
 						rigidbody.velocity = velocity;
 					}
 				} else {
@@ -133,7 +133,7 @@ public class BridgeClass : ActiveObjectClass{
 						velocity.y = 0;
 						rigidbody.velocity = velocity;
 						var position = transform.position;
-						position.y = startPosition.y + maxSlideDistance*(float)side;
+						position.y = startPosition.y + maxSlideDistance*side;
 						transform.position = position;
 						rigidbody.isKinematic = true;
 					}
@@ -144,7 +144,7 @@ public class BridgeClass : ActiveObjectClass{
 					// waits for _canMoveDown.
 					if (_canMoveDown && side > 0 || side < 0){
 						var velocity = rigidbody.velocity;
-						velocity.y = -slideSpeed * (float)side;
+						velocity.y = -slideSpeed * side;
 						rigidbody.velocity = velocity;
 					}
 				} else {

@@ -78,7 +78,7 @@ public class Console : MonoBehaviour
 			{
 				// The scrollbar's range is 0 to the line count with a thumb of 21 lines, so the
 				// top index stays within the last full page.
-				startNumber = (int)GUI.VerticalScrollbar(new Rect(10f, 25f, 20f, (float)(STRING_COUNT * STRING_HEIGHT)), startNumber, STRING_COUNT, 0f, consoleContent.length);
+				startNumber = (int)GUI.VerticalScrollbar(new Rect(10f, 25f, 20f, STRING_COUNT * STRING_HEIGHT), startNumber, STRING_COUNT, 0f, consoleContent.length);
 			}
 		}
 	}
@@ -100,7 +100,7 @@ public class Console : MonoBehaviour
 		frames++;
 		if (!(timeleft > 0f))
 		{
-			FPS = accum / (float)frames;
+			FPS = accum / frames;
 			timeleft = updateInterval;
 			accum = 0f;
 			frames = 0;

@@ -270,10 +270,10 @@ public class GameMenuClass : MonoBehaviour
 			// The icon is shrunk to fit a 200 x 90 box, adjusted by the menu scale factor, and
 			// never enlarged. For example, a 400 x 90 texture at factor 1 gets scale 2 and is
 			// drawn at 200 x 45.
-			float scale = Mathf.Max(Mathf.Max((float)hintTexture.height / 90f / ResizeMenu.GetScaleFactor(), (float)hintTexture.width / 200f / ResizeMenu.GetScaleFactor()), 1f);
+			float scale = Mathf.Max(Mathf.Max(hintTexture.height / 90f / ResizeMenu.GetScaleFactor(), hintTexture.width / 200f / ResizeMenu.GetScaleFactor()), 1f);
 			print(scale);
 			// A negative inset of half the size centers the texture on its object.
-			hintIcon.pixelInset = new Rect((0 - hintTexture.width) / 2 / scale, (0 - hintTexture.height) / 2 / scale, (float)hintTexture.width / scale, (float)hintTexture.height / scale);
+			hintIcon.pixelInset = new Rect(-hintTexture.width / 2 / scale, -hintTexture.height / 2 / scale, hintTexture.width / scale, hintTexture.height / scale);
 		}
 		Active.Set(nextHintButton, currentHint <= hints.Length - 2);
 		Active.SetRecursive(prevHintButton, (currentHint >= 1));
@@ -342,7 +342,7 @@ public class GameMenuClass : MonoBehaviour
 		float spacing = 0.075f;
 		// The row is centered on x = 0.5 in steps of 0.075; for 3 sausages it starts at 0.425 and
 		// ends at 0.575.
-		float startX = 0.5f - spacing * (float)(SausageClass.onLevelCount - 1) / 2f;
+		float startX = 0.5f - spacing * (SausageClass.onLevelCount - 1) / 2f;
 		Vector3 position = sausage.transform.position;
 		position.x = startX;
 		sausage.transform.position = position;
@@ -392,7 +392,7 @@ public class GameMenuClass : MonoBehaviour
 			_sausages[index] = (GameObject)UnityEngine.Object.Instantiate(sausage, new Vector3(sausage.transform.position.x + index * spacing, 0.54f, 3.1f), Quaternion.identity);
 			_sausages[index].transform.parent = sausage.transform.parent;
 			sausageTexture = (GUITexture)_sausages[index].GetComponent(typeof(GUITexture));
-			sausageTexture.pixelInset = new Rect((float)((0 - sausageTextures[2].width) / 2), (float)((0 - sausageTextures[2].height) / 2), (float)sausageTextures[2].width, (float)sausageTextures[2].height);
+			sausageTexture.pixelInset = new Rect(-sausageTextures[2].width / 2, -sausageTextures[2].height / 2, sausageTextures[2].width, sausageTextures[2].height);
 			SausageAnimClass sausageAnimClass = (SausageAnimClass)_sausages[index].GetComponent(typeof(SausageAnimClass));
 			sausageAnimClass.firstTexture = null;
 			sausageAnimClass.secondTexture = sausageTextures[2];

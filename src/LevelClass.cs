@@ -42,14 +42,14 @@ public class LevelClass : MonoBehaviour
             {
                 _dynamicObjectsPosition[index] = _dynamicObjects[index].transform.position;
                 _dynamicObjectsRotation[index] = _dynamicObjects[index].transform.rotation;
-                rigidbodyClass = ((RigidbodyClass)(_dynamicObjects[index].GetComponent(typeof(RigidbodyClass))));
+                rigidbodyClass = (RigidbodyClass)_dynamicObjects[index].GetComponent(typeof(RigidbodyClass));
                 if (rigidbodyClass)
                     rigidbodyClass.Reset();
             }
             var catsObject = GameObject.FindWithTag("cats");
             if (catsObject)
             {
-                _cats = ((CatsControlClass)(catsObject.GetComponent(typeof(CatsControlClass))));
+                _cats = (CatsControlClass)catsObject.GetComponent(typeof(CatsControlClass));
                 // The cats' Reset is a coroutine and runs on the cats' own component.
                 _cats.StartCoroutine_Auto(_cats.Reset());
             }
@@ -57,7 +57,7 @@ public class LevelClass : MonoBehaviour
                 _cats = null;
 
             _backGround = GameObject.FindWithTag("back_ground");
-            var followCat = ((FollowCat)(Camera.main.GetComponent(typeof(FollowCat))));
+            var followCat = (FollowCat)Camera.main.GetComponent(typeof(FollowCat));
             if (followCat)
             {
                 followCat.cats = _cats;
@@ -65,7 +65,7 @@ public class LevelClass : MonoBehaviour
             }
 
             // Expects a FinishClass in the loaded scene.
-            var finish = ((FinishClass)(UnityEngine.Object.FindObjectOfType(typeof(FinishClass))));
+            var finish = (FinishClass)UnityEngine.Object.FindObjectOfType(typeof(FinishClass));
             finish.Reset();
         }
         else
@@ -87,7 +87,7 @@ public class LevelClass : MonoBehaviour
                         body.velocity = Vector3.zero;
                         body.angularVelocity = Vector3.zero;
                     }
-                    var door = ((DoorClass)(_dynamicObjects[index].GetComponent(typeof(DoorClass))));
+                    var door = (DoorClass)_dynamicObjects[index].GetComponent(typeof(DoorClass));
                     if (door)
                         door.Reset();
                 }

@@ -22,7 +22,7 @@ public class Manager : MonoBehaviour
         if (sceneId == _currentSceneId)
             return;
         _currentSceneId = sceneId;
-        Application.LoadLevel(_scenes[((int)(_currentSceneId))]);        
+        Application.LoadLevel(_scenes[(int)_currentSceneId]);        
     }
 
     public virtual void OnLevelWasLoaded(int sceneId)

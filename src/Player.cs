@@ -252,7 +252,7 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public static int GetPoints(int levelNumber, float levelTime, int sausagesCount)
 	{
-		return (int)(Mathf.Max(0f, 600f - levelTime) + (float)sausagesCount * 60f);
+		return (int)(Mathf.Max(0f, 600f - levelTime) + sausagesCount * 60f);
 	}
 
 	private static void ResetLevelPoints()

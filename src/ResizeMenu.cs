@@ -36,7 +36,7 @@ public class ResizeMenu : MonoBehaviour
     /// </summary>
     private static void ScaleElement(GameObject go, bool changePositionFlag)
     {
-        LevelButtonClass levelButton = ((LevelButtonClass)(go.GetComponent(typeof(LevelButtonClass))));
+        LevelButtonClass levelButton = (LevelButtonClass)go.GetComponent(typeof(LevelButtonClass));
         if (levelButton)
         {
             levelButton.size = levelButton.size * GetScaleFactor();
@@ -53,7 +53,7 @@ public class ResizeMenu : MonoBehaviour
         }
         else
         {
-            var rotatableItem = ((RotatableGuiItem)(go.GetComponent(typeof(RotatableGuiItem))));
+            var rotatableItem = (RotatableGuiItem)go.GetComponent(typeof(RotatableGuiItem));
             if (rotatableItem)
             {
                 rotatableItem.size = rotatableItem.size * GetScaleFactor();
