@@ -41,7 +41,7 @@ public class FlashHintClass : MonoBehaviour
         if (!(_time <= 5.0f))
             _time = -1.0f;
         // Pulse runs from 0 to 1 and equals 1 whenever _time is a whole number.
-        var pulse = ((Mathf.Cos(6.2831855f * _time) + 1.0f) * 0.5f);
+        var pulse = (Mathf.Cos(6.2831855f * _time) + 1.0f) * 0.5f;
         int index = 0;
         foreach (Transform child in transform)
         {
@@ -52,12 +52,11 @@ public class FlashHintClass : MonoBehaviour
                 var scale = pulse * 0.2f + 0.8f;
                 texture.pixelInset = new Rect(_pi[index].x*scale, _pi[index].y*scale, _pi[index].width*scale, _pi[index].height*scale);
                 // Alpha stays between 0.25 and 0.5.
-                var alpha = ((pulse * 0.25f) + 0.25f);
                 Color color = texture.color;
-                color.a = alpha;
+                color.a = pulse * 0.25f + 0.25f;
                 texture.color = color;
                 // Advance only for children with a texture, matching how Start filled _pi.
-                index = index + 1;
+                index++;
             }
         }
     }

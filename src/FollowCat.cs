@@ -44,14 +44,12 @@ public class FollowCat : MonoBehaviour
             // Target is the cat's x divided by 1.2, so the camera travels less than the cat.
             _speed = cats.activeCat().transform.position.x / 1.2f - transform.position.x;
             // Covers 4·dt of the remaining gap per frame, about 6.7% at 60 fps.
-            var followX = ((transform.position.x) + (_speed * Time.deltaTime * 4));
             Vector3 position = transform.position;
-            position.x = followX;
+            position.x = transform.position.x + _speed * Time.deltaTime * 4;
             transform.position = position;
             // If leftBorder exceeds rightBorder, Min wins and the camera sits at rightBorder.
-            var clampedX = Mathf.Min(Mathf.Max(transform.position.x, leftBorder), rightBorder);
             Vector3 clampedPosition = transform.position;
-            clampedPosition.x = clampedX;
+            clampedPosition.x = Mathf.Min(Mathf.Max(transform.position.x, leftBorder), rightBorder);
             transform.position = clampedPosition;
         }
 
@@ -59,9 +57,8 @@ public class FollowCat : MonoBehaviour
         {
             // Linear map of camera range to background range: camera at leftBorder puts the
             // background at leftBackBorder, and the midpoint goes to the midpoint.
-            var backX = (transform.position.x - leftBorder) / (rightBorder - leftBorder) * (rightBackBorder - leftBackBorder) + leftBackBorder;
             Vector3 backPosition = backGround.transform.position;
-            backPosition.x = backX;
+            backPosition.x = (transform.position.x - leftBorder) / (rightBorder - leftBorder) * (rightBackBorder - leftBackBorder) + leftBackBorder;
             backGround.transform.position = backPosition;
         }
     }

@@ -357,7 +357,7 @@ public class GameMenuClass : MonoBehaviour
 			SausageAnimClass sausageAnimClass = (SausageAnimClass)sausage.GetComponent(typeof(SausageAnimClass));
 			sausageAnimClass.firstTexture = sausageTextures[0];
 			sausageAnimClass.secondTexture = sausageTextures[1];
-			sausageAnimClass.StartAnim(animDelay = animDelay + 1f, false);
+			sausageAnimClass.StartAnim(++animDelay, false);
 		}
 		else
 		{
@@ -375,7 +375,7 @@ public class GameMenuClass : MonoBehaviour
 			{
 				sausageAnimClass.firstTexture = sausageTextures[0];
 				sausageAnimClass.secondTexture = sausageTextures[1];
-				sausageAnimClass.StartAnim(animDelay = animDelay + 1f, false);
+				sausageAnimClass.StartAnim(++animDelay, false);
 			}
 			else
 			{
@@ -396,7 +396,7 @@ public class GameMenuClass : MonoBehaviour
 			SausageAnimClass sausageAnimClass = (SausageAnimClass)_sausages[index].GetComponent(typeof(SausageAnimClass));
 			sausageAnimClass.firstTexture = null;
 			sausageAnimClass.secondTexture = sausageTextures[2];
-			sausageAnimClass.StartAnim(animDelay = animDelay + 1f, true);
+			sausageAnimClass.StartAnim(++animDelay, true);
 		}
 		pointsLabel.text = "SCORE - " + points.ToString("000") + " POINTS";
 		AllLevelsClass.Pause();

@@ -24,17 +24,15 @@ public class HangingBoardClass : MonoBehaviour{
 		if (type == HANGING_BOARD_TYPE.HORISONTAL){
 			var distance = transform.position.x - (_startPosition.x + Mathf.Sin(2*Mathf.PI*_time) * amplitude);
 			// Velocity proportional to the error, gain 50: an error of 0.1 gives speed -5.
-			var targetSpeed = -distance * 50;
 			var velocity = rigidbody.velocity;
-			velocity.x = targetSpeed;
+			velocity.x = -distance * 50;
 			rigidbody.velocity = velocity;
 			matJoint.xMotion = ConfigurableJointMotion.Free;
 			matJoint.yMotion = ConfigurableJointMotion.Locked;
 		} else {
 			var distance = transform.position.y - (_startPosition.y + Mathf.Sin(2*Mathf.PI*_time) * amplitude);
-			var targetSpeed = -distance * 50;
 			var velocity = rigidbody.velocity;
-			velocity.y = targetSpeed;
+			velocity.y = -distance * 50;
 			rigidbody.velocity = velocity;
 			matJoint.yMotion = ConfigurableJointMotion.Free;
 			matJoint.xMotion = ConfigurableJointMotion.Locked;

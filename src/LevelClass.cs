@@ -24,25 +24,20 @@ public class LevelClass : MonoBehaviour
     /// </summary>
     public virtual void Reset(bool isStart, bool force)
     {
-        int count;
-        int index;
-        
         if (isStart)
         {
             Active.SetRecursive(gameObject, true, force);
 
             // Tag search finds only active objects, so the level must be activated first.
             _dynamicObjects = GameObject.FindGameObjectsWithTag("dynamic");            
-            count = _dynamicObjects.Length;
+            int count = _dynamicObjects.Length;
             _dynamicObjectsPosition = new Vector3[count];
             _dynamicObjectsRotation = new Quaternion[count];
-            index = 0;
-            RigidbodyClass rigidbodyClass;
-            for (; index < count; index = index + 1)
+            for (int index = 0; index < count; index++)
             {
                 _dynamicObjectsPosition[index] = _dynamicObjects[index].transform.position;
                 _dynamicObjectsRotation[index] = _dynamicObjects[index].transform.rotation;
-                rigidbodyClass = (RigidbodyClass)_dynamicObjects[index].GetComponent(typeof(RigidbodyClass));
+                var rigidbodyClass = (RigidbodyClass)_dynamicObjects[index].GetComponent(typeof(RigidbodyClass));
                 if (rigidbodyClass)
                     rigidbodyClass.Reset();
             }
@@ -74,9 +69,8 @@ public class LevelClass : MonoBehaviour
             // Stays null until Reset(true) has run once, so restoring before then is a no-op.
             if (_dynamicObjects != null)
             {
-                count = _dynamicObjects.Length;
-                index = 0;
-                for (; index < count; index = index + 1)
+                int count = _dynamicObjects.Length;
+                for (int index = 0; index < count; index++)
                 {
                     _dynamicObjects[index].transform.position = _dynamicObjectsPosition[index];
                     _dynamicObjects[index].transform.rotation = _dynamicObjectsRotation[index];

@@ -45,9 +45,8 @@ public class ResizeMenu : MonoBehaviour
             {
                 // Keeps the pixel offset from centre proportional to height; at 1280×720 the
                 // factor is 0.75, so x 0.9 becomes 0.8, while 1024×768 leaves x unchanged.
-                var buttonX = ((go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768)) + 0.5f;
                 Vector3 buttonPosition = go.transform.position;
-                buttonPosition.x = buttonX;
+                buttonPosition.x = (go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
                 go.transform.position = buttonPosition;
             }
         }
@@ -59,9 +58,8 @@ public class ResizeMenu : MonoBehaviour
                 rotatableItem.size = rotatableItem.size * GetScaleFactor();
                 if (changePositionFlag)
                 {
-                    var itemX = ((go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768)) + 0.5f;
                     Vector3 itemPosition = go.transform.position;
-                    itemPosition.x = itemX;
+                    itemPosition.x = (go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
                     go.transform.position = itemPosition;
                 }
             }
@@ -73,9 +71,8 @@ public class ResizeMenu : MonoBehaviour
                     guiTexture.pixelInset = RectScale(guiTexture.pixelInset, GetScaleFactor());
                     if (changePositionFlag)
                     {
-                        var textureX = ((go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768)) + 0.5f;
                         Vector3 texturePosition = go.transform.position;
-                        texturePosition.x = textureX;
+                        texturePosition.x = (go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
                         go.transform.position = texturePosition;
                     }
                 }
@@ -86,9 +83,8 @@ public class ResizeMenu : MonoBehaviour
                     {
                         if (changePositionFlag)
                         {
-                            var textX = ((go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768)) + 0.5f;
                             Vector3 textPosition = go.transform.position;
-                            textPosition.x = textX;
+                            textPosition.x = (go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
                             go.transform.position = textPosition;
                         }
                     }

@@ -13,11 +13,10 @@ public class SetTile : MonoBehaviour
 
     public virtual void Start()
     {
-        var tileValue = value;
         // Reading renderer.material gives this object its own material copy, so others sharing it
         // keep their tiling.
         var scale = renderer.material.mainTextureScale;
-        scale.x = tileValue;
+        scale.x = value;
         renderer.material.mainTextureScale = scale;
     }
 }

@@ -28,11 +28,10 @@ public class slideUV : MonoBehaviour
         {
             _time += _speed;
             // Phase wraps after 2, cycling 1, 2, 0.
-            if ((_phase = _phase + 1) > 2)
+            if (++_phase > 2)
                 _phase = 0;
-            var offsetX = (0-_phase) / 3.0f;
             var offset = renderer.material.mainTextureOffset;
-            offset.x = offsetX;
+            offset.x = -_phase / 3.0f;
             renderer.material.mainTextureOffset = offset;
         }
     }
