@@ -12,8 +12,8 @@ public class CatsControlClass : LeftRightJumpClass {
 	public virtual void Start (){
 	}
 	public virtual CatClass activeCat(){
-		// CAT_TYPE values start at 1 for the first entry of cats.
-		int ind =  (int)activeCatType - 1;
+		// CAT_TYPE values start at LITTLE for the first entry of cats.
+		int ind =  activeCatType - CAT_TYPE.LITTLE;
 		if (ind >= 0)
 			return cats[ind];
 		

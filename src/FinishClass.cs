@@ -42,7 +42,7 @@ public class FinishClass : MonoBehaviour {
 			_catsControlClass = (CatsControlClass)FindObjectOfType(typeof(CatsControlClass));
 		// All three cats must be inside and standing on something; setting null afterwards stops
 		// LevelComplete from firing twice.
-		if (catsOnFinsh != null && catsOnFinsh[1] && catsOnFinsh[2] && catsOnFinsh[3] && _catsControlClass && _catsControlClass.cats[0].downCollider && _catsControlClass.cats[1].downCollider && _catsControlClass.cats[2].downCollider){
+		if (catsOnFinsh != null && catsOnFinsh[(int)CAT_TYPE.LITTLE] && catsOnFinsh[(int)CAT_TYPE.MIDDLE] && catsOnFinsh[(int)CAT_TYPE.BIG] && _catsControlClass && _catsControlClass.cats[0].downCollider && _catsControlClass.cats[1].downCollider && _catsControlClass.cats[2].downCollider){
 			catsOnFinsh = null;
 			AllLevelsClass.LevelComplete();
 		}

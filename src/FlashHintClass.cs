@@ -41,7 +41,7 @@ public class FlashHintClass : MonoBehaviour
         if (!(_time <= 5.0f))
             _time = -1.0f;
         // Pulse runs from 0 to 1 and equals 1 whenever _time is a whole number.
-        var pulse = (Mathf.Cos(6.2831855f * _time) + 1.0f) * 0.5f;
+        var pulse = (Mathf.Cos(2 * Mathf.PI * _time) + 1.0f) * 0.5f;
         int index = 0;
         foreach (Transform child in transform)
         {

@@ -16,8 +16,8 @@ public class GUICatSelectClass : GUIElementClass
 			return false;
 		for (int i = 0; i < allGUICatSelect.Length; i++)
 		{
-			// Cat buttons are taken to follow menu item 21 onward, so item 21 maps to cat type 1.
-			if((int)allGUICatSelect[i].menuItem - 21 == (int)catType - 1)
+			// Cat buttons are taken to follow menu item CAT_1 onward, so CAT_1 maps to LITTLE.
+			if(allGUICatSelect[i].menuItem - MENU_ITEM.CAT_1 == catType - CAT_TYPE.LITTLE)
 			{
 				Vector3 position = allGUICatSelect[i].transform.position;
 				position.y = 0.88F;

@@ -129,10 +129,10 @@ public class GUIClass : MonoBehaviour  {
 				ActivateContainer(MENU_ITEM_CONTAINER.STATISTIC_MENU);
 				break;
 			
-			// Any other item is read as a level button: item 5 is level 0, and only 14 levels,
-			// items 5 to 18, start play.
+			// Any other item is read as a level button: LEVEL_01 is level 0, and only 14 levels,
+			// LEVEL_01 to LEVEL_14, start play.
 			default:
-				int levelN = (int)menuItem - 5;
+				int levelN = menuItem - MENU_ITEM.LEVEL_01;
 				if (levelN>=0&&levelN<14)
 				{
 					ActivateContainer(MENU_ITEM_CONTAINER.GAME_MENU);

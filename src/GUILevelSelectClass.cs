@@ -15,9 +15,9 @@ public class GUILevelSelectClass : GUIElementClass  {
 		
 		if ( _txt)
 		{
-			// Level buttons follow GUIClass numbering, item 5 being level 0; the lock state is
+			// Level buttons follow GUIClass numbering, LEVEL_01 being level 0; the lock state is
 			// only refreshed when shown.
-			_enabled = Player.GetMaxLevel() >= (int)menuItem - 5;
+			_enabled = Player.GetMaxLevel() >= menuItem - MENU_ITEM.LEVEL_01;
 			
 			if (_enabled)
 				_txt.font = fontEnabled;

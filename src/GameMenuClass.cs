@@ -230,9 +230,8 @@ public class GameMenuClass : MonoBehaviour
 		Active.SetRecursive(hintMenuContainer, false);
 		Active.SetRecursive(wonMenuContainer, true);
 		bool flag = true;
-		// Exactly 30 levels are checked. GetAllSausages returns false at or past LEVEL_COUNT,
-		// so a smaller level count can never show the medal.
-		for (int i = 0; i < 30; i++)
+		// Every one of the LEVEL_COUNT levels must have its medal.
+		for (int i = 0; i < CONST.LEVEL_COUNT; i++)
 		{
 			flag &= Player.GetAllSausages(i);
 		}
@@ -404,7 +403,7 @@ public class GameMenuClass : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The cat buttons are ordered little, middle, big and matched to the CAT_TYPE value minus one;
+	/// The cat buttons are ordered little, middle, big and matched to CAT_TYPE counted from LITTLE;
 	/// the selected one is drawn at 0.5 alpha and the others at 0.15.
 	/// </summary>
 	public virtual void SelectCat(CAT_TYPE type, bool playSound)
@@ -413,7 +412,7 @@ public class GameMenuClass : MonoBehaviour
 		for (int i = 0; i < 3; i++)
 		{
 			GUITexture buttonTexture = catsButtons[i].GetComponent<GUITexture>();
-			if (i == (int)type - 1)
+			if (i == type - CAT_TYPE.LITTLE)
 			{
 				Color color = buttonTexture.color;
 				color.a = 0.5f;

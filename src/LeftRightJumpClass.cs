@@ -80,21 +80,20 @@ public class LeftRightJumpClass : MonoBehaviour {
 			bool deadJoyUp = pos.y > deadJoystickMinY && pos.y < deadJoystickMaxY;
 			if (deadJoyUp && !pressed){
 				if (inputType == INPUT_TYPE.TOUCH){
-					// 0 is no zone, 1 left and 2 right, matching DIRECTION.
-					int dir = 0;
+					DIRECTION dir = DIRECTION.DEFAULT;
 					if (pos.x > rightZoneMinX && pos.x < rightZoneMaxX)
-						dir = 2;
+						dir = DIRECTION.RIGHT;
 					else if (pos.x > leftZoneMinX && pos.x < leftZoneMaxX)
-						dir = 1;
+						dir = DIRECTION.LEFT;
 					// A second tap in the same zone within tapTimeDelta (0.3 s) counts as a double
 					// tap and triggers a jump.
-					if (dir == (int)lastDirection && tapTimeWindow > 0)
+					if (dir == lastDirection && tapTimeWindow > 0)
 						tapCount ++;
 					else{
 						tapCount = 0;
 						tapTimeWindow = tapTimeDelta;
 					}
-					lastDirection = (DIRECTION)dir;
+					lastDirection = dir;
 				}
 				pressed = true;
 			}
