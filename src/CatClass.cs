@@ -225,8 +225,8 @@ public class CatClass : RigidbodyClass {
 	}
 	public override void  Awake (){
 		// Only the first child is checked for the sprite animator.
-		foreach (Transform transform in this.transform ){
-			body = (UVAnimationClass)transform.gameObject.GetComponent (typeof(UVAnimationClass));
+		foreach (Transform child in transform ){
+			body = (UVAnimationClass)child.gameObject.GetComponent (typeof(UVAnimationClass));
 			break;
 		}
 	}

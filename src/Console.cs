@@ -53,9 +53,9 @@ public class Console : MonoBehaviour
 	/// </summary>
 	public static void AddMessage(string msg)
 	{
-		string text = Time.fixedTime.ToString("0000.00");
-		consoleContent.Add(text + " > " + msg);
-		print("CONSOLE(" + text + "): > " + msg);
+		string stamp = Time.fixedTime.ToString("0000.00");
+		consoleContent.Add(stamp + " > " + msg);
+		print("CONSOLE(" + stamp + "): > " + msg);
 		startNumber = Mathf.Max(0, consoleContent.length - STRING_COUNT);
 	}
 

@@ -15,7 +15,7 @@ public class FlashHintClass : MonoBehaviour
     /// Original insets, one per child that has a GUITexture, in child order; Update reads them by
     /// the same count, so children must not change after Start.
     /// </summary>
-    private Rect[] _pi;
+    private Rect[] _insets;
 
     public virtual void Start()
     {
@@ -26,7 +26,7 @@ public class FlashHintClass : MonoBehaviour
             if (texture)
                 insets.Add(texture.pixelInset);
         }
-        _pi = (Rect[])insets.ToBuiltin(typeof(Rect));
+        _insets = (Rect[])insets.ToBuiltin(typeof(Rect));
     } 
 
     public virtual void Update()
@@ -50,12 +50,12 @@ public class FlashHintClass : MonoBehaviour
             {
                 // Scale stays between 0.8 and 1.0 of the stored inset.
                 var scale = pulse * 0.2f + 0.8f;
-                texture.pixelInset = new Rect(_pi[index].x*scale, _pi[index].y*scale, _pi[index].width*scale, _pi[index].height*scale);
+                texture.pixelInset = new Rect(_insets[index].x*scale, _insets[index].y*scale, _insets[index].width*scale, _insets[index].height*scale);
                 // Alpha stays between 0.25 and 0.5.
                 Color color = texture.color;
                 color.a = pulse * 0.25f + 0.25f;
                 texture.color = color;
-                // Advance only for children with a texture, matching how Start filled _pi.
+                // Advance only for children with a texture, matching how Start filled _insets.
                 index++;
             }
         }

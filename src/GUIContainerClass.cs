@@ -9,8 +9,8 @@ public class GUIContainerClass : MonoBehaviour  {
 	virtual public  void Reset ()
 	{		
 		_GUIElements = GetComponentsInChildren(typeof(GUIElementClass), true ) ;
-		foreach (GUIElementClass guiContainer in _GUIElements)
-			guiContainer.Reset();
+		foreach (GUIElementClass guiElement in _GUIElements)
+			guiElement.Reset();
 	}
 	
 	virtual public  void Update (){}

@@ -229,13 +229,13 @@ public class GameMenuClass : MonoBehaviour
 		Active.SetRecursive(completeMenuContainer, false);
 		Active.SetRecursive(hintMenuContainer, false);
 		Active.SetRecursive(wonMenuContainer, true);
-		bool flag = true;
+		bool allMedals = true;
 		// Every one of the LEVEL_COUNT levels must have its medal.
 		for (int i = 0; i < CONST.LEVEL_COUNT; i++)
 		{
-			flag &= Player.GetAllSausages(i);
+			allMedals &= Player.GetAllSausages(i);
 		}
-		if (flag)
+		if (allMedals)
 		{
 			Active.Set(allMedalsP, true);
 		}

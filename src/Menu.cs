@@ -75,16 +75,16 @@ public class Menu : MonoBehaviour
     		guiTexture.pixelInset = RectScale(guiTexture.pixelInset, 0.41666666f);
     	}	
     	
-		LevelButtonClass guiClick = gameObject.GetComponent(typeof(LevelButtonClass)) as LevelButtonClass;
+		LevelButtonClass levelButton = gameObject.GetComponent(typeof(LevelButtonClass)) as LevelButtonClass;
 		
-    	if (guiClick)
+    	if (levelButton)
     	{
-    		guiClick.offsetMedal = guiClick.offsetMedal*0.41666666f;
-    		guiClick.size = guiClick.size*0.41666666f;
-    		guiClick.sizeMedal = guiClick.sizeMedal*0.41666666f;
+    		levelButton.offsetMedal = levelButton.offsetMedal*0.41666666f;
+    		levelButton.size = levelButton.size*0.41666666f;
+    		levelButton.sizeMedal = levelButton.sizeMedal*0.41666666f;
     		// The label offset scales by the square root of the size factor, so it shrinks less
     		// than the button itself.
-    		guiClick.corr = guiClick.corr*Mathf.Sqrt(0.41666666f);
+    		levelButton.corr = levelButton.corr*Mathf.Sqrt(0.41666666f);
     	}
     	
 		RotatableGuiItem guiItem = gameObject.GetComponent(typeof(RotatableGuiItem)) as RotatableGuiItem;
@@ -235,10 +235,10 @@ public class Menu : MonoBehaviour
     	PlayerPrefs.SetInt("start_level", levelNumber);
     	PlaySound();
     	
-    	Ld(); 
+    	LoadGameScene(); 
     }
     
-    private static void Ld()
+    private static void LoadGameScene()
     {
     	// The target scene is always the same; which level plays depends only on the saved
     	// start_level.

@@ -62,8 +62,8 @@ public class Player : MonoBehaviour
 		Console.AddMessage("Was max level " + _maxLevel + " : " + PlayerPrefs.GetInt(MAX_LEVEL_KEY));
 		Console.AddMessage("User " + userId + " login");
 		_loginFlag = true;
-		string text = PlayerPrefs.GetString(PLAYER_ID_KEY, string.Empty);
-		if (text != string.Empty && userId != text)
+		string storedUserId = PlayerPrefs.GetString(PLAYER_ID_KEY, string.Empty);
+		if (storedUserId != string.Empty && userId != storedUserId)
 		{
 			Console.AddMessage("Another user");
 			_maxLevel = 0;
@@ -170,14 +170,14 @@ public class Player : MonoBehaviour
 		}
 		_currentSubmitingHighScoreNumber++;
 		_waitForSubmitHighScoreResult = false;
-		string text;
+		string message;
 		// The concatenated string is never empty, so the logged text is always the
 		// "True"/"False" value of the negated wait flag.
-		if (!string.IsNullOrEmpty(text = "Submit HS next: " + _currentSubmitingHighScoreNumber + " " + _mustSubmitHighScoreFlag))
+		if (!string.IsNullOrEmpty(message = "Submit HS next: " + _currentSubmitingHighScoreNumber + " " + _mustSubmitHighScoreFlag))
 		{
-			text = "" + !_waitForSubmitHighScoreResult;
+			message = "" + !_waitForSubmitHighScoreResult;
 		}
-		Console.AddMessage(text);
+		Console.AddMessage(message);
 	}
 
 	/// <summary>

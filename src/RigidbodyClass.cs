@@ -126,23 +126,23 @@ public class RigidbodyClass : MonoBehaviour  {
 		// are cleared.
 		if (_down)
 		{
-			Rigidbody platformLword = null;
+			Rigidbody leftPlatform = null;
 			if (leftCollider)
 				if (leftCollider.transform.parent)
 					if (leftCollider.transform.parent.parent)
-						platformLword = leftCollider.transform.parent.parent.rigidbody;
+						leftPlatform = leftCollider.transform.parent.parent.rigidbody;
 						
-			Rigidbody platformRword = null;
+			Rigidbody rightPlatform = null;
 			if (rightCollider)
 				if (rightCollider.transform.parent)
 					if (rightCollider.transform.parent.parent)
-						platformRword = rightCollider.transform.parent.parent.rigidbody;
+						rightPlatform = rightCollider.transform.parent.parent.rigidbody;
 					
-			Rigidbody platformDword = null;
+			Rigidbody downPlatform = null;
 			if (_down)
 				if (_down.transform.parent)
 					if (_down.transform.parent.parent)
-						 platformDword = _down.transform.parent.parent.rigidbody;
+						 downPlatform = _down.transform.parent.parent.rigidbody;
 				
 			
 			
@@ -151,13 +151,13 @@ public class RigidbodyClass : MonoBehaviour  {
 			
 			if (leftCollider == downCollider)
 				leftCollider = null;
-			else if (platformLword && platformLword == platformDword)
+			else if (leftPlatform && leftPlatform == downPlatform)
 				leftCollider = null;
 			
 			
 			if (rightCollider == downCollider)
 				rightCollider = null;
-			else if (platformRword && platformRword == platformDword)
+			else if (rightPlatform && rightPlatform == downPlatform)
 				rightCollider = null;
 			
 			if (upCollider == downCollider)

@@ -11,8 +11,8 @@ public class TestTouches : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		int num = iPhoneInput.touchCount;
-		for (int i = 0; i < num; i++)
+		int count = iPhoneInput.touchCount;
+		for (int i = 0; i < count; i++)
 		{
 			iPhoneTouch touch = iPhoneInput.GetTouch(i);
 			Vector2 position = touch.position;
