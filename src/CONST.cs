@@ -46,5 +46,4 @@ public class CONST
 	/// </summary>
 	public static float MAX_LEVEL_TIME = 5000;
 
-	virtual public void Main(){}
 }

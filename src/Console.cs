@@ -106,8 +106,4 @@ public class Console : MonoBehaviour
 			frames = 0;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

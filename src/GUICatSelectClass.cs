@@ -41,5 +41,4 @@ public class GUICatSelectClass : GUIElementClass
 		if(allGUICatSelect == null || !allGUICatSelect[0])
 			allGUICatSelect = (GUICatSelectClass[])FindObjectsOfType(typeof(GUICatSelectClass));
 	}
-	override public void Main(){}
 }

@@ -140,5 +140,4 @@ public class GUIClass : MonoBehaviour  {
 			break;
 		}
 	}
-	virtual public void Main(){}
 }

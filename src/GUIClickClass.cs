@@ -105,5 +105,4 @@ private static GUIClickClass[] allGUIClicks;
 	{
 		return lastFingerId;
 	}
-	virtual public void Main(){}
 }

@@ -33,5 +33,4 @@ public class GUIContainerClass : MonoBehaviour  {
 		this.gameObject.active = true;		
 	}
 	
-	virtual public void Main(){}
 }

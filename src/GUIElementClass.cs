@@ -41,5 +41,4 @@ public class GUIElementClass : GUIClickClass  {
 	{
 
 	}
-	override public void Main(){}
 }

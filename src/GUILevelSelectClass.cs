@@ -35,5 +35,4 @@ public class GUILevelSelectClass : GUIElementClass  {
 		if (_enabled)
 			base.Update();
 	}
-	override public void Main(){}
 }

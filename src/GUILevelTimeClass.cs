@@ -17,5 +17,4 @@ public class GUILevelTimeClass : GUIElementClass  {
 		}
 
 	}
-	override public void Main(){}
 }

@@ -127,5 +127,4 @@ public class GUISelectPlayerClass : GUIElementClass  {
 	
 	
 	
-	override public void Main(){}
 }

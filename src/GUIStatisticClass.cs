@@ -1,5 +1,4 @@
 using UnityEngine;
 [System.Serializable]
 public class GUIStatisticClass : MonoBehaviour  {
-	virtual public void Main(){}
 }

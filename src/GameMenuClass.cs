@@ -431,8 +431,4 @@ public class GameMenuClass : MonoBehaviour
 	{
 		AllLevelsClass.NextLevel();
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
 [System.Serializable]
 public class LevelLogicClass : MonoBehaviour  {
-	virtual public void Main(){}
 }

@@ -75,8 +75,4 @@ public class MusicClass : MonoBehaviour
 		_audio.loop = false;
 		_audio.Play();
 	}
-
-	public virtual void Main()
-	{
-	}
 }

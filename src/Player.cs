@@ -294,8 +294,4 @@ public class Player : MonoBehaviour
 			_mustDownloadProgressFlag = false;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

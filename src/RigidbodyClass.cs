@@ -248,5 +248,4 @@ public class RigidbodyClass : MonoBehaviour  {
 		upCollider =null;
 		downCollider=null;	
 	}
-	virtual public void Main(){}
 }

@@ -21,8 +21,4 @@ public class TestTouches : MonoBehaviour
 			GUI.DrawTexture(new Rect(position.x - 7f, Screen.height - (position.y + 8f), 16, 16), touchTexture);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
