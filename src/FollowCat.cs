@@ -45,11 +45,11 @@ public class FollowCat : MonoBehaviour
             _speed = cats.activeCat().transform.position.x / 1.2f - transform.position.x;
             // Covers 4·dt of the remaining gap per frame, about 6.7% at 60 fps.
             Vector3 position = transform.position;
-            position.x = transform.position.x + _speed * Time.deltaTime * 4;
+            position.x += _speed * Time.deltaTime * 4;
             transform.position = position;
             // If leftBorder exceeds rightBorder, Min wins and the camera sits at rightBorder.
             Vector3 clampedPosition = transform.position;
-            clampedPosition.x = Mathf.Min(Mathf.Max(transform.position.x, leftBorder), rightBorder);
+            clampedPosition.x = Mathf.Min(Mathf.Max(clampedPosition.x, leftBorder), rightBorder);
             transform.position = clampedPosition;
         }
 

@@ -46,7 +46,7 @@ public class ResizeMenu : MonoBehaviour
                 // Keeps the pixel offset from centre proportional to height; at 1280×720 the
                 // factor is 0.75, so x 0.9 becomes 0.8, while 1024×768 leaves x unchanged.
                 Vector3 buttonPosition = go.transform.position;
-                buttonPosition.x = (go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
+                buttonPosition.x = (buttonPosition.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
                 go.transform.position = buttonPosition;
             }
         }
@@ -59,7 +59,7 @@ public class ResizeMenu : MonoBehaviour
                 if (changePositionFlag)
                 {
                     Vector3 itemPosition = go.transform.position;
-                    itemPosition.x = (go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
+                    itemPosition.x = (itemPosition.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
                     go.transform.position = itemPosition;
                 }
             }
@@ -72,7 +72,7 @@ public class ResizeMenu : MonoBehaviour
                     if (changePositionFlag)
                     {
                         Vector3 texturePosition = go.transform.position;
-                        texturePosition.x = (go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
+                        texturePosition.x = (texturePosition.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
                         go.transform.position = texturePosition;
                     }
                 }
@@ -84,7 +84,7 @@ public class ResizeMenu : MonoBehaviour
                         if (changePositionFlag)
                         {
                             Vector3 textPosition = go.transform.position;
-                            textPosition.x = (go.transform.position.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
+                            textPosition.x = (textPosition.x - 0.5f) * (1024 * Screen.height) / (Screen.width * 768) + 0.5f;
                             go.transform.position = textPosition;
                         }
                     }
